@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class instruction : MonoBehaviour
+{
+   public void button(){
+   	SceneManager.LoadScene("instruction");
+   }
+}

@@ -1,0 +1,172 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+public class joinned_t : MonoBehaviour
+{
+    public GameObject prefabButton;
+    public RectTransform mRect;
+    public GameObject loading,pop;
+    public Text pop_text;
+    string ret;
+    string url=btn_script.base_url+"application/joined_tounament.php";
+    void Start()
+    {
+        pop.SetActive(false);
+        loading.SetActive(false);
+        StartCoroutine(chk());
+    }
+    public void cross_pop()
+    {
+        pop.SetActive(false);
+        SceneManager.LoadScene("tournament");
+    }
+    public void back()
+    {
+        SceneManager.LoadScene("tournament");
+    }
+    IEnumerator chk()
+     {
+            loading.SetActive(true);
+            WWWForm form = new WWWForm();
+            form.AddField("user_id",player_data.player_id);
+            UnityWebRequest www = UnityWebRequest.Post(url,form);
+            yield return www.SendWebRequest();
+            if (www.isNetworkError || www.isHttpError)
+            {
+                loading.SetActive(false);
+                pop.SetActive(true);
+                pop_text.text="Check Your Internet Connection";
+            }
+            else
+            {
+                ret=www.downloadHandler.text;
+                string[] s_=ret.Split('*');
+                if(s_[1]=="0")
+                {
+                    loading.SetActive(false);
+                    pop.SetActive(true);
+                    pop_text.text="NO Joined Tournament";
+                }
+                else
+                {
+                    loading.SetActive(false);
+                    Debug.Log(s_.Length);
+                    if(s_.Length>2)
+                    {
+                        for(int i=2;i<=s_.Length-1;i++)
+                        {
+                            mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y+450);
+                
+                            GameObject newButton = Instantiate(prefabButton) as GameObject;
+                            newButton.transform.SetParent(mRect, true);
+                
+                            newButton.transform.localScale = new Vector3 (1, 1, 1);
+                            string[] s1=s_[i].Split('|');
+                            GameObject name=newButton.transform.GetChild(2).gameObject;
+                            GameObject last_date=newButton.transform.GetChild(5).gameObject;
+                            GameObject date=newButton.transform.GetChild(4).gameObject;
+                            GameObject open=newButton.transform.GetChild(3).gameObject;
+                            GameObject complete=open.transform.GetChild(0).gameObject;
+                            
+                            GameObject code=last_date.transform.GetChild(0).gameObject;
+                            name.GetComponent<Text>().text=s1[1];
+                            date.GetComponent<Text>().text=s1[7];
+                            
+                            code.GetComponent<Text>().text=(i-1).ToString();
+                            complete.GetComponent<Text>().text=(i-1).ToString();
+                            
+                            if(s1[12]=="0")
+                            {
+                                open.SetActive(false);
+                                date.SetActive(true);
+                                last_date.SetActive(false);
+                            }
+                            if(s1[12]=="1")
+                            {
+                                open.SetActive(true);
+                                date.SetActive(false);
+                                last_date.SetActive(false);
+                            }
+                            if(s1[12]=="2")
+                            {
+                                open.SetActive(false);
+                                date.SetActive(false);
+                                last_date.SetActive(true);
+                            }
+                            
+                            
+                
+                            
+                            tournament_details.id[i-1]=s1[0];
+                            tournament_details.name[i-1]=s1[1];
+                            tournament_details.no_of_match[i-1]=int.Parse(s1[2]);
+                            tournament_details.team_size[i-1]=int.Parse(s1[3]);
+                            tournament_details.coin[i-1]=int.Parse(s1[4]);
+                            tournament_details.last_date[i-1]=s1[5];
+                            tournament_details.total_prize[i-1]=s1[6];
+                            tournament_details.start_date[i-1]=s1[7];
+                            tournament_details.close_date[i-1]=s1[8];
+                            tournament_details.details[i-1]=s1[9];
+                            tournament_details.type[i-1]=s1[10];
+                            tournament_details.total_entry[i-1]=int.Parse(s1[11]);
+                
+                        }
+                    }
+                    if(s_.Length>=2)
+                    {
+                        string[] s1=s_[1].Split('|');
+                        GameObject name=prefabButton.transform.GetChild(2).gameObject;
+                            GameObject last_date=prefabButton.transform.GetChild(5).gameObject;
+                            GameObject date=prefabButton.transform.GetChild(4).gameObject;
+                            GameObject open=prefabButton.transform.GetChild(3).gameObject;
+                            
+                            GameObject code=last_date.transform.GetChild(0).gameObject;
+                            GameObject complete=open.transform.GetChild(0).gameObject;
+                            name.GetComponent<Text>().text=s1[1];
+                            date.GetComponent<Text>().text=s1[7];
+                            
+                            code.GetComponent<Text>().text="0";
+                            complete.GetComponent<Text>().text="0";
+                            
+                            Debug.Log(s1[12]);
+                            
+                            if(s1[12]=="0")
+                            {
+                                open.SetActive(false);
+                                date.SetActive(true);
+                                last_date.SetActive(false);
+                            }
+                            if(s1[12]=="1")
+                            {
+                                open.SetActive(true);
+                                date.SetActive(false);
+                                last_date.SetActive(false);
+                            }
+                            if(s1[12]=="2")
+                            {
+                                open.SetActive(false);
+                                date.SetActive(false);
+                                last_date.SetActive(true);
+                            }
+                        
+                        tournament_details.id[0]=s1[0];
+                        tournament_details.name[0]=s1[1];
+                        tournament_details.no_of_match[0]=int.Parse(s1[2]);
+                        tournament_details.team_size[0]=int.Parse(s1[3]);
+                        tournament_details.coin[0]=int.Parse(s1[4]);
+                        tournament_details.last_date[0]=s1[5];
+                        tournament_details.total_prize[0]=s1[6];
+                        tournament_details.start_date[0]=s1[7];
+                        tournament_details.close_date[0]=s1[8];
+                        tournament_details.details[0]=s1[9];
+                        tournament_details.type[0]=s1[10];
+                        tournament_details.total_entry[0]=int.Parse(s1[11]);
+                    }
+                }
+                
+            }
+     }
+}

@@ -1,0 +1,85 @@
+using ExitGames.Client.Photon;
+using Photon.Pun;
+using Photon.Realtime;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+public class min_time_loose : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject crossvv, game_over, loading;
+
+        void Update()
+    {
+        if (Application.internetReachability == NetworkReachability.NotReachable)
+        {
+            crossvv.SetActive(false);
+            game_over.SetActive(true);
+            StartCoroutine(wait1());
+        }
+    }
+
+    void OnApplicationFocus(bool hasFocus)
+    {
+        if (hasFocus)
+        {
+            var now = Convert.ToDateTime(PlayerPrefs.GetString("min_time"));
+            var y = DateTime.Now;
+
+            int num5 = y.Minute * 60 + y.Second;
+            int seconds = now.Minute * 60 + now.Second;
+
+            if (num5 - seconds > 1000)
+            {
+
+                byte evCode = 10;
+                object[] content = new object[] { "1" };
+                RaiseEventOptions rc = new RaiseEventOptions();
+                rc.Receivers = ReceiverGroup.Others;
+                SendOptions so = new SendOptions();
+                so.Reliability = true;
+                PhotonNetwork.RaiseEvent(evCode, content, rc, so);
+                crossvv.SetActive(false);
+                game_over.SetActive(true);
+                StartCoroutine(wait());
+            }
+            else
+            {
+
+                Debug.Log("that's ok");
+            }
+        }
+        else
+        {
+            PlayerPrefs.SetString("min_time", DateTime.Now.ToString());
+        }
+    }
+
+    IEnumerator wait()
+    {
+        loading.SetActive(true);
+        yield return new WaitForSeconds(4f);
+        parent_pot.win_safe = 1;
+        parent_pot.player_win = 0;
+        SceneManager.LoadScene("result");
+    }
+
+     IEnumerator wait1()
+    {
+        yield return new WaitForSeconds(10f);
+        if (Application.internetReachability == NetworkReachability.NotReachable)
+        {
+            crossvv.SetActive(false);
+            game_over.SetActive(true);
+            parent_pot.win_safe = 1;
+            parent_pot.player_win = 0;
+            SceneManager.LoadScene("result");
+        }
+
+    }
+
+}

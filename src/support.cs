@@ -1,0 +1,19 @@
+using ExitGames.Client.Photon;
+using Photon.Pun;
+using Photon.Pun.Demo.PunBasics;
+using Photon.Realtime;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+
+public class support : MonoBehaviour
+{
+
+    public void back()
+    {
+        // Loads by scene name, so "prize_open" must be in the build settings.
+        SceneManager.LoadScene("prize_open");
+    }
+
+}
