@@ -59,5 +59,29 @@ public class button : MonoBehaviour
         player_status.position_of_player[1] = 4;
         SceneManager.LoadScene("game_play");
     }
+
+    public void vsmp2(int coin)
+    {
+        player_status.coin = coin;
+        player_status.num_of_player = 2;
+        player_status.game_play_type = "vsmp";
+        SceneManager.LoadScene("online");
+    }
+
+    public void vsmp4(int coin)
+    {
+        player_status.coin = coin;
+        player_status.num_of_player = 4;
+        player_status.game_play_type = "vsmp";
+        SceneManager.LoadScene("online");
+    }
+
+    public void pvt(int coin)
+    {
+        player_status.coin = coin;
+        player_status.num_of_player = 2;
+        player_status.game_play_type = "pvt";
+        SceneManager.LoadScene("private_room");
+    }
     
 }

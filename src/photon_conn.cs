@@ -6,8 +6,6 @@ using UnityEngine.SceneManagement;
 using Photon.Pun;
 using Photon.Realtime;
 using ExitGames.Client.Photon;
-using PasserelleAPI;
-using SimpleJSON;
 
 public class photon_conn : MonoBehaviourPunCallbacks
 {
