@@ -69,7 +69,14 @@ namespace Host
             ["coin_out_his"] = new[] { "bg", "row_1", "status", "amount", "date" },
             ["score"] = new[] { "bg", "row_1", "rank", "player", "points" },
             ["n_his"] = new[] { "notice" },
-            ["reffer_his"] = new[] { "bg", "row_1", "status", "reward" },
+            ["reffer_his"] = new[] { "bg", "row_1", "reward", "status" },
+        };
+
+        // Fields whose objects the scene holds inactive until the script shows them (the script never
+        // hides them itself): otp's later steps and its wrong-OTP notice.
+        static readonly Dictionary<string, string[]> start_hidden = new Dictionary<string, string[]>
+        {
+            ["otp"] = new[] { "otp_in", "done", "new_p", "con", "confirm", "chng_btn", "invalid_otp" },
         };
 
         static readonly Assembly game = typeof(btn_script).Assembly;
@@ -137,6 +144,7 @@ namespace Host
                     if (f.GetValue(mb) != null) continue;
                     var value = fresh(f.FieldType, f.Name);
                     if (value != null) f.SetValue(mb, value);
+                    if (value is GameObject go && start_hidden.TryGetValue(t.Name, out var hidden) && hidden.Contains(f.Name)) go.SetActive(false);
                 }
         }
 
