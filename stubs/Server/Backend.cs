@@ -425,9 +425,7 @@ namespace Server
                 case "player_match_d.php":
                 {
                     Join j = Joined(ById(Get(f, "user_id")), Get(f, "tournament_id"));
-                    // A player who joined but has played no match gets a record for no match (0), which
-                    // the client skips; "x" (its failure popup, whose cross leaves the page) is for a non-member.
-                    return List((j?.MatchScores ?? new Dictionary<int, int>()).OrderBy(kv => kv.Key).Select(kv => Rec(kv.Value, kv.Key)), j == null ? "x" : "0|0");
+                    return List((j?.MatchScores ?? new Dictionary<int, int>()).OrderBy(kv => kv.Key).Select(kv => Rec(kv.Value, kv.Key)), "x");
                 }
 
                 case "score_t.php":

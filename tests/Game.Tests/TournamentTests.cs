@@ -71,7 +71,7 @@ namespace Game.Tests
             Assert.Equal(4, player_status.num_of_player);
             Assert.Equal("Tournament Score: 0", Play.text("total"));
             Assert.True(Play.active("p1"));
-            Assert.False(Play.active("pop"));
+            Assert.Equal("Failed Try Again Later", Play.text("pop_text"));
             Assert.Equal("Demo Player", texts("player")[0]);
 
             Play.load("joined_tournament");
