@@ -57,7 +57,7 @@ namespace Host
             {
                 case "show": settle(); return show();
                 case "set":
-                    var input = find(w[1]).GetComponents<MonoBehaviour>().Select(c => c.GetType().GetField(w[2])?.GetValue(c)).OfType<InputField>().First();
+                    var input = find(w[1]).GetComponents<MonoBehaviour>().Select(c => c.GetType().GetField(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(c)).OfType<InputField>().First();
                     return act(() => input.text = string.Join(" ", w.Skip(3)));
                 case "click": return click(w[1], w[2], w.Length > 3 ? w[3] : null);
                 case "wait": return act(() => wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)));

@@ -72,11 +72,21 @@ namespace Host
             ["reffer_his"] = new[] { "bg", "row_1", "reward", "status" },
         };
 
-        // Fields whose objects the scene holds inactive until the script shows them (the script never
-        // hides them itself): otp's later steps and its wrong-OTP notice.
+        // Fields whose objects the scene holds inactive until the script shows them (the script does
+        // not hide them on start): otp's later steps, wrong-OTP notice, popup and spinner, and the
+        // popups of head_script and login_chk.
         static readonly Dictionary<string, string[]> start_hidden = new Dictionary<string, string[]>
         {
-            ["otp"] = new[] { "otp_in", "done", "new_p", "con", "confirm", "chng_btn", "invalid_otp" },
+            ["otp"] = new[] { "otp_in", "done", "new_p", "con", "confirm", "chng_btn", "invalid_otp", "pop", "loading" },
+            ["head_script"] = new[] { "pop" },
+            ["login_chk"] = new[] { "pop" },
+        };
+
+        // Fields that name the same object as an earlier script's field of that name in the scene:
+        // the private room's second-player text, written by photon_conn and game_controller.
+        static readonly Dictionary<string, string[]> shared = new Dictionary<string, string[]>
+        {
+            ["game_controller"] = new[] { "player2" },
         };
 
         static readonly Assembly game = typeof(btn_script).Assembly;
@@ -142,7 +152,9 @@ namespace Host
                 {
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (f.GetValue(mb) != null) continue;
-                    var value = fresh(f.FieldType, f.Name);
+                    var same = shared.TryGetValue(t.Name, out var names) && names.Contains(f.Name)
+                        ? Runtime.all_objects.FirstOrDefault(o => o.name == f.Name)?.GetComponent(f.FieldType) : null;
+                    var value = same ?? fresh(f.FieldType, f.Name);
                     if (value != null) f.SetValue(mb, value);
                     if (value is GameObject go && start_hidden.TryGetValue(t.Name, out var hidden) && hidden.Contains(f.Name)) go.SetActive(false);
                 }

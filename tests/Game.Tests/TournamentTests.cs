@@ -100,5 +100,32 @@ namespace Game.Tests
             Play.load("joined_tournament");
             Assert.Equal("NO Joined Tournament", Play.text("pop_text"));
         }
+
+        [Fact]
+        public void tournament_match_is_played_against_bots_and_leaving_uploads_its_score()
+        {
+            ShopTests.register(); // a player of its own, so the demo player's tournaments stay as seeded
+            for (int i = 0; i < 10; i++) { Play.run("click coin_check addcoin"); Play.run("click coin_check LoadInterstitial"); }
+            Play.load("active_tournament");
+            Play.run("click total_entry join_open");
+            Play.run("click total_entry joined");
+            Play.load("joined_tournament");
+            Play.run("click open view_more_open");
+            Play.run("click match_script play_now1");
+            Assert.Contains("scene: game_play", Play.run("click free_chose_color chose_color 1"));
+            Assert.Equal(new[] { "bot", "human" }, new[] { player_status.type[1], player_status.type[3] });
+            Assert.Contains(Play.text("pt2"), name_list.nam_listt);
+            for (int i = 0; i < 40 && parent_pot.score[3] == 0; i++) { Play.run("wait 3"); Play.run("click dice roll"); Play.run("click b1 move_step"); }
+            int got = parent_pot.score[3];
+            Assert.True(got > 0);
+
+            Play.run("click game_play_mode beck");
+            Assert.Contains("scene: tournament", Play.run("click game_play_mode yes"));
+            Play.load("joined_tournament");
+            Play.run("click open view_more_open");
+            Assert.Equal("Tournament Score: " + got, Play.text("total"));
+            Assert.Equal(got.ToString(), Play.text("s1"));
+            Assert.True(Play.active("p2") && !Play.active("p1"));
+        }
     }
 }

@@ -1,0 +1,162 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BoardTests
+    {
+        // A seed of the engine's Random whose first Range(1, 7) is the face wanted.
+        static readonly int[] seed = Enumerable.Range(0, 7).Select(v => Enumerable.Range(0, 999).First(s => v == 0 || new System.Random(s).Next(1, 7) == v)).ToArray();
+
+        static string roll(int face) { UnityEngine.Random.InitState(seed[face]); return Play.run("click dice roll"); }
+        static void move(string token) { Assert.DoesNotContain("refused", Play.run("click " + token + " move_step")); Play.run("wait 4"); }
+        static bool can(string name) => GameObject.Find(name) is GameObject go && go.GetComponent<Button>().interactable;
+        static void start(string mode) { Play.login(); Play.run("click button " + mode); Play.run("wait 1"); }
+
+        [Fact]
+        public void bots_play_by_themselves_and_two_and_four_player_games_run_to_a_win()
+        {
+            foreach (var mode in new[] { "vspc2", "vspc" })
+            {
+                Play.login();
+                UnityEngine.Random.InitState(int.Parse(Environment.GetEnvironmentVariable("BSEED") ?? "5")); var sw = System.Diagnostics.Stopwatch.StartNew();
+                Play.run("click button " + mode);
+                Assert.Equal(mode == "vspc" ? "Computer 3" : "Computer 2", Play.text(mode == "vspc" ? "pt3" : "pt2"));
+                for (int n = 0; n < 5000 && Runtime.scene_name == "game_play"; n++)
+                {
+                    var token = new[] { "b1", "b2", "b3", "b4" }.FirstOrDefault(can);
+                    Play.run(can("dice") ? "click dice roll" : token != null ? "click " + token + " move_step" : "wait 1");
+                }
+                Console.Error.WriteLine($"SEED {mode} {sw.ElapsedMilliseconds} ms"); Assert.Equal("result", Runtime.scene_name);
+                int[] home = { parent_pot.hr, parent_pot.hg, parent_pot.hy, parent_pot.hb };
+                Assert.Contains(4, home);
+                Assert.Equal(home[3] == 4 ? 1 : 0, parent_pot.player_win);
+                if (mode == "vspc2") Assert.Equal(0, home[0] + home[2]);
+            }
+        }
+
+        [Fact]
+        public void pass_and_play_gives_each_of_four_seats_its_own_turn()
+        {
+            start("vsplayer");
+            Assert.Equal("You 3", Play.text("pt3"));
+            string[] colour = { "r", "g", "y", "b" };
+            for (int s = 0; s < 4; s++)
+            {
+                Assert.Equal(s + 1, parent_pot.dice_number);
+                roll(6);
+                Assert.StartsWith("refused", Play.run("click " + colour[(s + 1) % 4] + "1 move_step"));
+                move(colour[s] + "1");
+                Assert.Equal(s + 1, parent_pot.dice_number);
+                roll(1);
+                move(colour[s] + "1");
+            }
+            Assert.Equal(new[] { 14, 27, 40, 1 }, new[] { parent_pot.r1, parent_pot.g1, parent_pot.y1, parent_pot.b1 });
+            Assert.Equal(1, parent_pot.dice_number);
+        }
+
+        [Fact]
+        public void turns_time_out_and_the_game_ends_on_three_skips_leaving_background_or_no_network()
+        {
+            start("vspc2");
+            for (int skip = 1; skip <= 3; skip++)
+            {
+                for (int n = 0; n < 30 && !can("dice"); n++) Play.run("wait 1");
+                Assert.False(Play.active("game_over"));
+                Play.run("wait 30");
+                Assert.Equal(skip, time.skip_count[3]);
+            }
+            Assert.True(Play.active("game_over"));
+            Assert.False(can("dice"));
+            Assert.Contains("scene: prize_open", Play.run("click time cross"));
+
+            Play.run("click button vspc");
+            Play.run("click game_play_mode beck");
+            Assert.Contains("scene: result", Play.run("click game_play_mode yes"));
+            Assert.Equal((1, 0), (parent_pot.win_safe, parent_pot.player_win));
+
+            start("vspc2");
+            Play.run("net off");
+            Assert.True(Play.active("game_over"));
+            Assert.Contains("scene: result", Play.run("wait 10.1"));
+            Play.run("net on");
+
+            start("vspc2");
+            Play.run("focus false");
+            while (DateTime.Now.Minute == 0 && DateTime.Now.Second <= 31) System.Threading.Thread.Sleep(1000);
+            PlayerPrefs.SetString("min_time", DateTime.Now.AddSeconds(-40).ToString());
+            Play.run("focus true");
+            Assert.True(Play.active("game_over"));
+            Assert.Contains("scene: result", Play.run("wait 4.1"));
+        }
+
+        [Fact]
+        public void info_popup_tells_the_game_and_the_result_cross_shows_after_seven_seconds()
+        {
+            start("vspc2");
+            Assert.Contains("scene: result", Play.run("click game_play_mode yes"));
+            Play.run("wait 6.9");
+            Assert.False(Play.active("cross"));
+            Play.run("wait 0.2");
+            Assert.True(Play.active("cross"));
+
+            Play.login();
+            player_status.coin = 100;
+            Play.run("click game_play_pop on_pop");
+            Assert.Equal(new[] { "PLAYERS : 2", "ENTRY FEE : 100", "WIN AMOUNT : 180", "MODE : Free" }, new[] { "player", "fee", "win", "mode" }.Select(Play.text));
+            Play.run("click game_play_pop close_pop");
+            Assert.False(Play.active("pop"));
+        }
+
+        [Fact]
+        public void yard_needs_a_six_capture_sends_home_with_a_bonus_turn_but_a_safe_square_does_not()
+        {
+            start("vsplayer");
+            roll(3);
+            Assert.StartsWith("refused", Play.run("click r1 move_step"));
+            Play.run("wait 1.5");
+            roll(3);
+            Play.run("wait 1.5");
+            Assert.Equal(3, parent_pot.dice_number);
+            roll(6);
+            move("y1");
+            Assert.Equal(39, parent_pot.y1);
+            parent_pot.b1 = 47;
+            parent_pot.b2 = 41;
+            roll(2);
+            move("y1");
+            Assert.Equal((41, -1, 47), (parent_pot.y1, parent_pot.b2, parent_pot.b1));
+            var yard = Play.script<path_controller>().blue_yard[1].transform.position;
+            Assert.True(yard == GameObject.Find("b2").transform.position);
+            Assert.Equal(3, parent_pot.dice_number);
+            Assert.True(can("dice"));
+            roll(6);
+            move("y1");
+            Assert.Equal((47, 47, 3), (parent_pot.y1, parent_pot.b1, parent_pot.dice_number));
+            roll(1);
+            move("y1");
+            Assert.Equal((48, 4), (parent_pot.y1, parent_pot.dice_number));
+        }
+
+        [Fact]
+        public void a_token_goes_home_only_by_the_exact_count_and_four_home_win()
+        {
+            start("vsplayer");
+            parent_pot.hr = 3;
+            roll(6);
+            move("r1");
+            for (int k = 0; k < 9; k++) { roll(6); move("r1"); }
+            Assert.Equal(55, parent_pot.r1);
+            roll(3);
+            Assert.StartsWith("refused", Play.run("click r1 move_step"));
+            Play.run("wait 1.5");
+            for (int s = 2; s <= 4; s++) { Assert.Equal(s, parent_pot.dice_number); roll(1); Play.run("wait 1.5"); }
+            roll(2);
+            Assert.Contains("scene: result", Play.run("click r1 move_step") + Play.run("wait 4"));
+            Assert.Equal((57, 4, 1, 0), (parent_pot.r1, parent_pot.hr, parent_pot.win_safe, parent_pot.player_win));
+        }
+    }
+}
