@@ -22,6 +22,7 @@ public class player_status : MonoBehaviour
         type = new string[4];
         position_of_player = new int[4];
         private_of_player = new int[4];
+        pvt_st = 0;
     }
 
    

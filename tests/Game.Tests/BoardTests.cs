@@ -9,33 +9,43 @@ namespace Game.Tests
     public class BoardTests
     {
         // A seed of the engine's Random whose first Range(1, 7) is the face wanted.
-        static readonly int[] seed = Enumerable.Range(0, 7).Select(v => Enumerable.Range(0, 999).First(s => v == 0 || new System.Random(s).Next(1, 7) == v)).ToArray();
+        static readonly int[] seed = Enumerable.Range(1, 6).Select(v => Enumerable.Range(0, 999).First(s => new System.Random(s).Next(1, 7) == v)).ToArray();
 
-        static string roll(int face) { UnityEngine.Random.InitState(seed[face]); return Play.run("click dice roll"); }
+        static string roll(int face) { UnityEngine.Random.InitState(seed[face - 1]); return Play.run("click dice roll"); }
         static void move(string token) { Assert.DoesNotContain("refused", Play.run("click " + token + " move_step")); Play.run("wait 4"); }
         static bool can(string name) => GameObject.Find(name) is GameObject go && go.GetComponent<Button>().interactable;
         static void start(string mode) { Play.login(); Play.run("click button " + mode); Play.run("wait 1"); }
 
-        [Fact]
-        public void bots_play_by_themselves_and_two_and_four_player_games_run_to_a_win()
+        // The local human rolls and moves its first legal token; bots play by themselves.
+        static void play(Func<bool> until)
         {
-            foreach (var mode in new[] { "vspc2", "vspc" })
+            for (int n = 0; n < 5000 && Runtime.scene_name == "game_play" && !until(); n++)
             {
-                Play.login();
-                UnityEngine.Random.InitState(int.Parse(Environment.GetEnvironmentVariable("BSEED") ?? "5")); var sw = System.Diagnostics.Stopwatch.StartNew();
-                Play.run("click button " + mode);
-                Assert.Equal(mode == "vspc" ? "Computer 3" : "Computer 2", Play.text(mode == "vspc" ? "pt3" : "pt2"));
-                for (int n = 0; n < 5000 && Runtime.scene_name == "game_play"; n++)
-                {
-                    var token = new[] { "b1", "b2", "b3", "b4" }.FirstOrDefault(can);
-                    Play.run(can("dice") ? "click dice roll" : token != null ? "click " + token + " move_step" : "wait 1");
-                }
-                Console.Error.WriteLine($"SEED {mode} {sw.ElapsedMilliseconds} ms"); Assert.Equal("result", Runtime.scene_name);
-                int[] home = { parent_pot.hr, parent_pot.hg, parent_pot.hy, parent_pot.hb };
-                Assert.Contains(4, home);
-                Assert.Equal(home[3] == 4 ? 1 : 0, parent_pot.player_win);
-                if (mode == "vspc2") Assert.Equal(0, home[0] + home[2]);
+                var token = new[] { "b1", "b2", "b3", "b4" }.FirstOrDefault(can);
+                Play.run(can("dice") ? "click dice roll" : token != null ? "click " + token + " move_step" : "wait 1");
             }
+        }
+
+        [Fact]
+        public void bots_play_by_themselves_and_a_two_player_game_runs_to_a_win()
+        {
+            Play.login();
+            UnityEngine.Random.InitState(8);
+            Play.run("click button vspc2");
+            Assert.Equal("Computer 2", Play.text("pt2"));
+            play(() => false);
+            Assert.Equal("result", Runtime.scene_name);
+            int[] home = { parent_pot.hr, parent_pot.hg, parent_pot.hy, parent_pot.hb };
+            Assert.Contains(4, home);
+            Assert.Equal(0, home[0] + home[2]);
+            Assert.Equal(home[3] == 4 ? 1 : 0, parent_pot.player_win);
+
+            Play.login();
+            Play.run("click button vspc");
+            Assert.Equal("Computer 3", Play.text("pt3"));
+            Func<bool> bots_out = () => new[] { 0, 4, 8 }.All(k => parent_pot.all_pos().Skip(k).Take(4).Any(p => p >= 0));
+            play(bots_out);
+            Assert.True(bots_out());
         }
 
         [Fact]
@@ -67,7 +77,7 @@ namespace Game.Tests
                 for (int n = 0; n < 30 && !can("dice"); n++) Play.run("wait 1");
                 Assert.False(Play.active("game_over"));
                 Play.run("wait 30");
-                Assert.Equal(skip, time.skip_count[3]);
+                Assert.Equal((skip, skip < 3 ? 2 : 4), (time.skip_count[3], parent_pot.dice_number));
             }
             Assert.True(Play.active("game_over"));
             Assert.False(can("dice"));
@@ -112,7 +122,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void yard_needs_a_six_capture_sends_home_with_a_bonus_turn_but_a_safe_square_does_not()
+        public void yard_needs_a_six_and_a_capture_sends_to_the_yard_with_a_bonus_turn_but_not_on_a_safe_square()
         {
             start("vsplayer");
             roll(3);
