@@ -23,10 +23,11 @@ namespace UnityEngine
         /// <summary>What the game shows that a player would see or hear (sounds, URLs, shares).</summary>
         public static Action<string> output = Console.WriteLine;
         /// <summary>Called on the main thread at the start of every frame (network stand-ins deliver here).</summary>
-        public static event Action frame_start;
+        internal static event Action frame_start;
         /// <summary>Extra checks for work in flight, besides web requests (network stand-ins add theirs).</summary>
-        public static List<Func<bool>> busy = new List<Func<bool>>();
+        internal static List<Func<bool>> busy = new List<Func<bool>>();
         internal static int web_requests;
+        internal static int frame_count;
         public static string scene_name = "";
         public static bool net_on = true;
         internal static HashSet<KeyCode> keys_down = new HashSet<KeyCode>();
@@ -55,6 +56,7 @@ namespace UnityEngine
         /// <summary>One frame: Start, Update, coroutines, then a requested scene change.</summary>
         public static void frame(float delta)
         {
+            frame_count++;
             Time.deltaTime = delta;
             Time.time += delta;
             frame_start?.Invoke();
@@ -66,7 +68,7 @@ namespace UnityEngine
             {
                 if (!coroutines.Contains(c)) continue;
                 if (!c.owner.gameObject.activeInHierarchy || c.owner.gameObject.destroyed) { coroutines.Remove(c); continue; }
-                if (c.ready()) c.step();
+                if (c.last_step != frame_count && c.ready()) c.step(); // resumes a frame after it yielded
             }
             keys_down.Clear();
             foreach (var go in objects.Where(o => o.destroyed).ToList()) objects.Remove(go);
@@ -112,14 +114,6 @@ namespace UnityEngine
                         if (c is T t) return t;
             return null;
         }
-
-        public static void Destroy(Object obj)
-        {
-            var go = obj as GameObject ?? (obj as Component)?.gameObject;
-            go?.destroy_now();
-        }
-
-        public static Object Instantiate(Object original) => clone(original);
 
         public static T Instantiate<T>(T original) where T : Object => (T)clone(original);
 
@@ -169,8 +163,6 @@ namespace UnityEngine
         internal bool destroyed;
         bool active = true;
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -300,7 +292,6 @@ namespace UnityEngine
         public Transform transform => owner.transform;
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public T GetComponent<T>() where T : class => owner.GetComponent<T>();
-        public T GetComponentInChildren<T>() where T : class => owner.GetComponentInChildren<T>();
     }
 
     public class Behaviour : Component
@@ -356,19 +347,16 @@ namespace UnityEngine
             c.step();
             return c;
         }
-
-        public void StopAllCoroutines() { Runtime.coroutines.RemoveAll(c => c.owner == this); }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         object waiting;
         float resume_at;
         internal bool finished;
+        internal int last_step;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 
@@ -386,6 +374,7 @@ namespace UnityEngine
 
         internal void step()
         {
+            last_step = Runtime.frame_count;
             while (stack.Count > 0)
             {
                 bool more;
@@ -402,7 +391,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -414,21 +403,17 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public virtual bool isDone { get; internal set; }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         public Vector3 position { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Transform parent => gameObject.parent?.transform;
-        public int childCount => gameObject.children.Count;
         public Transform GetChild(int index) => gameObject.children[index].transform;
-        public void SetParent(Transform parent) { SetParent(parent, true); }
         public void SetParent(Transform parent, bool worldPositionStays) { gameObject.set_parent(parent?.gameObject); }
-        public IEnumerator GetEnumerator() => gameObject.children.Select(c => c.transform).ToList().GetEnumerator();
     }
 
     public class RectTransform : Transform
@@ -455,7 +440,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0f) { }
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public float sqrMagnitude => x * x + y * y + z * z;
@@ -492,8 +476,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
-        public static Quaternion identity => new Quaternion { w = 1f };
+        public static Quaternion identity => new Quaternion();
     }
 
     public struct Color
@@ -517,7 +500,6 @@ namespace UnityEngine
         static System.Random rng = new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
         public static Color ColorHSV()
         {
             float h = (float)rng.NextDouble() * 6f, s = (float)rng.NextDouble(), v = (float)rng.NextDouble();
@@ -534,7 +516,7 @@ namespace UnityEngine
         public static void LogException(Exception e) { Console.Error.WriteLine("exception: " + e); }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -556,7 +538,7 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
@@ -594,8 +576,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) => int.TryParse(GetString(key), out var v) ? v : defaultValue;
         public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
         public static void DeleteAll() { all().Clear(); save(); }
-        /// <summary>Forgets what was read, so the file is read again (for a fresh start).</summary>
-        public static void reload() { values = null; }
     }
 
     public class AudioClip : Object { }
@@ -617,22 +597,19 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string last_trigger;
-        public void SetTrigger(string name) { last_trigger = name; }
+        public void SetTrigger(string name) { }
     }
 
     public class Animation : Behaviour
     {
-        public bool isPlaying { get; private set; }
-        public bool Play() { isPlaying = true; return true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Canvas : Behaviour
@@ -655,14 +632,12 @@ namespace UnityEngine
     public class AndroidJavaObject
     {
         public static List<string> calls = new List<string>();
-        protected readonly string class_name;
-        public List<(string method, object[] args)> made = new List<(string, object[])>();
+        readonly string class_name;
 
         public AndroidJavaObject(string className, params object[] args) { class_name = className; }
 
         void record(string method, object[] args)
         {
-            made.Add((method, args));
             var line = class_name + "." + method + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject j ? j.class_name : a?.ToString())) + ")";
             calls.Add(line);
             Runtime.output("android: " + line);

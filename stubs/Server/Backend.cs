@@ -18,7 +18,7 @@ namespace Server
     internal class Settings
     {
         public List<string> PayoutLabels = new List<string>();
-        public int Ads, MinCoinOut, MinBuy, BotDf = 1, BotDf2 = 1, BotDf4 = 1, FreeBonus, Version = 1;
+        public int Ads, MinCoinOut, MinBuy, BotDf2 = 1, BotDf4 = 1, FreeBonus, Version = 1;
         public string BuyButton = "";
     }
 
@@ -31,7 +31,7 @@ namespace Server
     internal class Link { public string Url, Caption; }
     internal class Game { public int Players, Result; public string Amount, Date; }
     internal class Buy { public string Amount, Status, Date; }
-    internal class CoinOut { public string Amount, Date, Method1No, AccountNo, BankCode, HolderName, BankName; public int Status; }
+    internal class CoinOut { public string Amount, Date; public int Status; }
     internal class Join { public string TournamentId; public int Score; public Dictionary<int, int> MatchScores = new Dictionary<int, int>(); }
 
     internal class User
@@ -58,7 +58,6 @@ namespace Server
         static readonly object Gate = new object();
         static readonly List<string> sms = new List<string>();
         static readonly Dictionary<string, string> tokens = new Dictionary<string, string>();
-        static readonly List<string> feedback = new List<string>();
         static readonly Random rng = new Random();
         static Seed db;
         static TcpListener listener;
@@ -294,7 +293,7 @@ namespace Server
 
                 case "msg_feedback.php":
                     if (Get(f, "msg") == "" || (Get(f, "phone") == "" && Get(f, "email") == "")) return Star("0");
-                    feedback.Add($"{Get(f, "phone")} {Get(f, "email")}: {Get(f, "msg")}");
+                    Console.WriteLine($"Feedback from {Get(f, "phone")} {Get(f, "email")}: {Get(f, "msg")}");
                     return Star("1");
 
                 case "referral_insert.php":
@@ -326,7 +325,7 @@ namespace Server
                 }
 
                 case "bot_df.php":
-                    return Star(Rec(st.BotDf2, st.FreeBonus, st.BotDf, st.MinCoinOut, st.MinBuy, st.BotDf4));
+                    return Star(Rec(st.BotDf2, st.FreeBonus, "", st.MinCoinOut, st.MinBuy, st.BotDf4));
 
                 case "versiondata.php":
                     return Star(Clean(st.Version));
@@ -363,11 +362,7 @@ namespace Server
                     int amount = Int(f, "wx_value");
                     if (u == null || amount <= 0 || amount < st.MinCoinOut || amount > u.Special) return Star("2");
                     u.Special -= amount;
-                    u.CoinOuts.Add(new CoinOut
-                    {
-                        Amount = amount.ToString(), Status = 0, Date = Now(), Method1No = Get(f, "wx_tm_no"), AccountNo = Get(f, "wx_no"),
-                        BankCode = Get(f, "wx_ic_code"), HolderName = Get(f, "wx_name"), BankName = Get(f, "wx_b_name"),
-                    });
+                    u.CoinOuts.Add(new CoinOut { Amount = amount.ToString(), Status = 0, Date = Now() });
                     return Star("1");
                 }
 
