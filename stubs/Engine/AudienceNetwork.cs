@@ -7,9 +7,7 @@ namespace AudienceNetwork
 {
     public static class AudienceNetworkAds
     {
-        /// <summary>Whether Initialize was called.</summary>
-        public static bool initialized;
-        public static void Initialize() { initialized = true; }
+        public static void Initialize() { }
     }
 
     public class RewardedVideoAd : IDisposable

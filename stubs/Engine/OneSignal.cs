@@ -5,7 +5,7 @@ using System;
 
 public static class OneSignal
 {
-    public enum OSInFocusDisplayOption { None, InAppAlert, Notification }
+    public enum OSInFocusDisplayOption { InAppAlert, Notification }
 
     public static string app_id;
     public static Action<OSNotificationOpenedResult> notification_opened;

@@ -85,13 +85,16 @@ namespace Photon.Pun
 
         public static void RemoveCallbackTarget(object target) { targets.Remove(target); }
 
-        /// <summary>Clones the scene object of that name (or makes one), with a PhotonView owned by the local actor.</summary>
+        /// <summary>In a room, clones the scene object of that name (the host's prefab), with a PhotonView
+        /// owned by the local actor; outside a room or without the prefab, as Photon does, returns null.</summary>
         public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
         {
+            if (!NetworkingClient.in_room) { Debug.Log("cannot instantiate " + prefabName + " outside a room"); return null; }
             var prefab = Runtime.all_objects.FirstOrDefault(o => o.name == prefabName && !o.destroyed);
-            var go = prefab != null ? UnityEngine.Object.Instantiate(prefab) : new GameObject(prefabName);
+            if (prefab == null) { Debug.Log("no prefab " + prefabName); return null; }
+            var go = UnityEngine.Object.Instantiate(prefab);
             var view = go.GetComponent<PhotonView>() ?? go.AddComponent<PhotonView>();
-            view.OwnerActorNr = NetworkingClient.in_room ? NetworkingClient.actor : 1;
+            view.OwnerActorNr = NetworkingClient.actor;
             go.transform.position = position;
             go.SetActive(true);
             return go;

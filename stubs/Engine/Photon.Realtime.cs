@@ -40,13 +40,11 @@ namespace Photon.Realtime
         internal Player(int actorNumber) { ActorNumber = actorNumber; }
     }
 
-    /// <summary>FixedRegion is kept and ignored. The relay's address: what was set, else env
-    /// PHOTON_SERVER ("host:port"), else 127.0.0.1:5055.</summary>
+    /// <summary>FixedRegion is kept and ignored. The relay's address: env PHOTON_SERVER ("host:port"),
+    /// else 127.0.0.1:5055.</summary>
     public class AppSettings
     {
         public string FixedRegion;
-        string server;
-        int port;
 
         static string env(int part)
         {
@@ -55,8 +53,8 @@ namespace Photon.Realtime
             return colon < 0 ? null : part == 0 ? s.Substring(0, colon) : s.Substring(colon + 1);
         }
 
-        public string Server { get { return server ?? env(0) ?? "127.0.0.1"; } set { server = value; } }
-        public int Port { get { return port != 0 ? port : int.TryParse(env(1), out var p) ? p : 5055; } set { port = value; } }
+        internal string Server => env(0) ?? "127.0.0.1";
+        internal int Port => int.TryParse(env(1), out var p) ? p : 5055;
     }
 
     public class LoadBalancingClient

@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value)
         {
-            Encoding.UTF8.GetBytes(value);
+            Encoding.UTF8.GetBytes(value); // encoded at once, as Unity does: a null value throws here
             fields.Add(new KeyValuePair<string, string>(fieldName, value));
         }
 
@@ -51,7 +51,6 @@ namespace UnityEngine.Networking
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
         public string error { get; private set; }
-        public long responseCode { get; private set; }
 
         UnityWebRequest(string url, WWWForm form) { this.url = url; this.form = form; }
 
@@ -87,9 +86,9 @@ namespace UnityEngine.Networking
                     var message = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url);
                     if (form != null) message.Content = new FormUrlEncodedContent(form.fields);
                     var reply = await http().SendAsync(message);
-                    responseCode = (long)reply.StatusCode;
+                    int code = (int)reply.StatusCode;
                     downloadHandler.text = await reply.Content.ReadAsStringAsync();
-                    if (responseCode >= 400) { isHttpError = true; error = "HTTP/1.1 " + responseCode; }
+                    if (code >= 400) { isHttpError = true; error = "HTTP/1.1 " + code; }
                 }
                 catch (Exception e)
                 {

@@ -30,7 +30,7 @@ namespace Game.Tests
             void send(JsonObject m)
             {
                 tcp.GetStream().Write(Encoding.UTF8.GetBytes(m.ToJsonString() + "\n"));
-                Thread.Sleep(100); // lets the relay pass it on before the game's next frame
+                Thread.Sleep(250); // lets the relay pass it on before the game's next frame
             }
 
             public void ev(int code, params string[] data) => send(new JsonObject

@@ -32,10 +32,10 @@ namespace Game.Tests
             lines.ReadLine();
             other.GetStream().Write(Encoding.UTF8.GetBytes("{\"op\":\"join\",\"room\":\"" + code + "\"}\n"));
             lines.ReadLine();
-            Thread.Sleep(100);
+            Thread.Sleep(250);
             Assert.Contains("sound: JoinClip", Play.run("wait 0.1"));
             other.Close();
-            Thread.Sleep(100);
+            Thread.Sleep(250);
             var left = Play.run("wait 0.1");
             Assert.Contains("sound: LeaveClip", left);
             Assert.Contains("scene: result", left);
