@@ -98,9 +98,8 @@ namespace Game.Tests
         public void shop_refuses_missing_fields_and_amounts_out_of_bounds()
         {
             Play.login();
-            // As get_bot_df sets them from bot_df.php, when its reply lands before first_page is left.
-            player_data.with = 50;
-            player_data.buy = 10;
+            player_data.with = player_data.buy = 0;
+            Play.load("first_page");
             Play.load("coin_out_choose");
             Play.run("click coin_out coin_out1");
             Assert.Contains("Please Fill all Details", Play.run("click coin_out done1"));
