@@ -55,7 +55,7 @@ namespace Host
             if (w.Length == 0) return "";
             switch (w[0])
             {
-                case "show": settle(); return show();
+                case "show": var changed = act(() => { }); return (changed == "" ? "" : changed + Environment.NewLine) + show();
                 case "set":
                     var input = find(w[1]).GetComponents<MonoBehaviour>().Select(c => c.GetType().GetField(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(c)).OfType<InputField>().First();
                     return act(() => input.text = string.Join(" ", w.Skip(3)));
