@@ -1,7 +1,6 @@
 // The game_play scene's board: the squares of path_controller laid out on a 15x15 grid away from
 // the origin, each with a Canvas, and the 16 tokens r1..b4 on their yard spots, wired to their
-// colour's script, to board_controll and to player_name; time, min_time_loose and
-// min_time_loose_all share one game-over panel, its cross and its loading sign.
+// colour's script, to board_controll and to player_name.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -100,14 +99,6 @@ namespace Host
                 sound_prefab.AddComponent(t);
             sound_prefab.SetActive(false);
             prefab.sound_prefab = sound_prefab;
-            foreach (var field in new[] { "crossvv", "game_over", "loading" })
-            {
-                var shared = new GameObject(field);
-                shared.AddComponent<Image>();
-                set(GameObject.Find("time").GetComponent<time>(), field, shared);
-                set(GameObject.Find("min_time_loose").GetComponent<min_time_loose>(), field, shared);
-                set(GameObject.Find("min_time_loose_all").GetComponent<min_time_loose_all>(), field, shared);
-            }
         }
 
         /// <summary>Where each token stands, for `show` during a game.</summary>

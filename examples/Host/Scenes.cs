@@ -83,10 +83,13 @@ namespace Host
         };
 
         // Fields that name the same object as an earlier script's field of that name in the scene:
-        // the private room's second-player text, written by photon_conn and game_controller.
+        // the private room's second-player text, written by photon_conn and game_controller, and
+        // time's game-over panel, its cross and its loading sign, shown by min_time_loose(_all).
         static readonly Dictionary<string, string[]> shared = new Dictionary<string, string[]>
         {
             ["game_controller"] = new[] { "player2" },
+            ["min_time_loose"] = new[] { "crossvv", "game_over", "loading" },
+            ["min_time_loose_all"] = new[] { "crossvv", "game_over", "loading" },
         };
 
         static readonly Assembly game = typeof(btn_script).Assembly;
@@ -152,8 +155,8 @@ namespace Host
                 {
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (f.GetValue(mb) != null) continue;
-                    var same = shared.TryGetValue(t.Name, out var names) && names.Contains(f.Name)
-                        ? Runtime.all_objects.FirstOrDefault(o => o.name == f.Name)?.GetComponent(f.FieldType) : null;
+                    var owner = shared.TryGetValue(t.Name, out var names) && names.Contains(f.Name) ? Runtime.all_objects.FirstOrDefault(o => o.name == f.Name) : null;
+                    object same = f.FieldType == typeof(GameObject) ? owner : owner?.GetComponent(f.FieldType);
                     var value = same ?? fresh(f.FieldType, f.Name);
                     if (value != null) f.SetValue(mb, value);
                     if (value is GameObject go && start_hidden.TryGetValue(t.Name, out var hidden) && hidden.Contains(f.Name)) go.SetActive(false);
