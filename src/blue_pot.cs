@@ -38,8 +38,8 @@ public class blue_pot : parent_pot
         if (nmber_of_step > 0)
         {
             dice1.clear_pot();
-            // In a private game the other phone plays the same token on its green seat.
-            if (player_status.game_play_type == "pvt")
+            // When seat 2 is the other phone, it plays the same token on its green seat.
+            if (player_status.type[1] == "online")
             {
                 byte eventCode = 9;
                 object[] origValues = new object[] { gameObject.name };

@@ -2,6 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Photon.Pun;
+using Photon.Realtime;
+using ExitGames.Client.Photon;
 
 public class dice : MonoBehaviour
 {
@@ -12,10 +15,12 @@ public class dice : MonoBehaviour
     sound Sound;
     pot_control pot_Control;
     dice_activate dice_Activate;
+    time time;
 
     void Awake()
     {
         Sound = FindObjectOfType<sound>();
+        time = FindObjectOfType<time>();
         pot_Control = FindObjectOfType<pot_control>();
         dice_Activate = FindObjectOfType<dice_activate>();
     }
@@ -35,10 +40,14 @@ public class dice : MonoBehaviour
         Sound.brool();
         dice_show(seat, dice_no);
         parent_pot.nmber_of_step = dice_no;
-        if (player_status.game_play_type == "pvt")
+        // The other phone mirrors the roll on its green seat.
+        if (player_status.type[1] == "online")
         {
-            // photon_conn is not in this scene; dice_number_send touches no scene state.
-            new photon_conn().dice_number_send(dice_no);
+            byte eventCode = 7;
+            object[] origValues = new object[] { dice_no.ToString() };
+            RaiseEventOptions raiseEventOptions = new RaiseEventOptions { Receivers = ReceiverGroup.Others };
+            SendOptions sendOptions = new SendOptions { Reliability = true };
+            PhotonNetwork.RaiseEvent(eventCode, origValues, raiseEventOptions, sendOptions);
         }
 
         int legal = 0;
@@ -56,6 +65,8 @@ public class dice : MonoBehaviour
 
         if (legal == 0)
         {
+            // The turn passes once, here: its timer stops, as after a move.
+            time.pot_dact_call();
             StartCoroutine(pass());
         }
         else if (player_status.type[seat - 1] == "bot")

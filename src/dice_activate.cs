@@ -2,6 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Photon.Pun;
+using Photon.Realtime;
+using ExitGames.Client.Photon;
 
 public class dice_activate : MonoBehaviour
 {
@@ -27,7 +30,7 @@ public class dice_activate : MonoBehaviour
     IEnumerator first_turn()
     {
         yield return new WaitForSeconds(0.5f);
-        if (player_status.game_play_type == "pvt")
+        if (player_status.type[1] == "online")
         {
             // The room's creator plays first.
             if (game_controller.master == 1)
@@ -58,10 +61,14 @@ public class dice_activate : MonoBehaviour
         {
             seat = seat % 4 + 1;
         }
-        if (player_status.game_play_type == "pvt" && parent_pot.dice_number == 4)
+        // The other phone's green seat takes the turn when this one's blue seat ends it.
+        if (player_status.type[1] == "online" && parent_pot.dice_number == 4)
         {
-            // photon_conn is not in this scene; send_turn touches no scene state.
-            new photon_conn().send_turn();
+            byte eventCode = 8;
+            object[] origValues = new object[] { "1" };
+            RaiseEventOptions raiseEventOptions = new RaiseEventOptions { Receivers = ReceiverGroup.Others };
+            SendOptions sendOptions = new SendOptions { Reliability = true };
+            PhotonNetwork.RaiseEvent(eventCode, origValues, raiseEventOptions, sendOptions);
         }
         dice_act(seat);
     }

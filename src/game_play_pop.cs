@@ -29,7 +29,7 @@ public class game_play_pop : MonoBehaviour {
 			mode.text = "MODE : Prize";
 		}
 
-		if(player_status.game_play_type == "vstc"){
+		if(player_status.game_play_type == "tournament"){
 			mode.text = "MODE : Tournament";
 		}
 

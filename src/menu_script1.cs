@@ -25,6 +25,10 @@ public class menu_script1 : MonoBehaviour {
 		SceneManager.LoadScene ("game_history");
 	}
 
+	public void menu_tournament(){
+		SceneManager.LoadScene ("tournament");
+	}
+
 	public void help(){
 		SceneManager.LoadScene ("help");
 	}

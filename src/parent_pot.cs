@@ -124,7 +124,7 @@ public class parent_pot : MonoBehaviour
             }
             SceneManager.LoadScene("result");
         }
-        else if (player_status.game_play_type == "pvt" && dice_number != 4)
+        else if (player_status.type[1] == "online" && dice_number != 4)
         {
             // Seat 2 mirrors the other phone: its turn ends only with event 8.
             FindObjectOfType<pot_control>().pvt_done();

@@ -80,6 +80,7 @@ public class photon_mp : MonoBehaviourPunCallbacks
 
 	public override void OnPlayerEnteredRoom(Player newPlayer)
 	{
+		StopAllCoroutines ();
 		byte eventCode = 2;
 		object[] origValues = new object[] { player_data.player_name};
 		RaiseEventOptions raiseEventOptions = new RaiseEventOptions { Receivers = ReceiverGroup.Others };

@@ -42,8 +42,7 @@ namespace Host
         {
             if (!answers(Server.Backend.Port)) Server.Backend.Start(Server.Backend.Port);
             if (!answers(Server.Relay.Port)) Server.Relay.Start(Server.Relay.Port);
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("http_proxy")))
-                Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.Backend.Port);
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.Backend.Port);
             Runtime.scene_builder = Scenes.build;
             Console.WriteLine(act(() => Runtime.load("first_page")));
         }
@@ -58,6 +57,7 @@ namespace Host
                 case "show": var changed = act(() => { }); return (changed == "" ? "" : changed + Environment.NewLine) + show();
                 case "set":
                     var input = find(w[1]).GetComponents<MonoBehaviour>().Select(c => c.GetType().GetField(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(c)).OfType<InputField>().First();
+                    if (input.readOnly) return "refused: " + w[2] + " is read-only";
                     return act(() => input.text = string.Join(" ", w.Skip(3)));
                 case "click": return click(w[1], w[2], w.Length > 3 ? w[3] : null);
                 case "wait": return act(() => wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)));

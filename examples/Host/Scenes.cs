@@ -12,11 +12,11 @@ namespace Host
 {
     public static partial class Scenes
     {
-        static readonly string[] prize_open = { "prize_script", "head_script", "coin_check", "menu_script1", "prize_open_btn", "button", "game_play_pop", "setting_sound", "back_exit" };
+        static readonly string[] prize_open = { "prize_script", "head_script", "coin_check", "menu_script1", "prize_open_btn", "button", "updategames", "get_bot_df", "setting_sound", "back_exit" };
 
         static readonly Dictionary<string, string[]> table = new Dictionary<string, string[]>
         {
-            ["first_page"] = new[] { "player_status", "tournament_details", "name_list", "btn_script", "updategames", "get_bot_df", "notification_push", "back_exit", "instruction" },
+            ["first_page"] = new[] { "player_status", "tournament_details", "name_list", "btn_script", "notification_push", "back_exit", "instruction" },
             ["instruction"] = new[] { "instruction_close" },
             ["login"] = new[] { "login" },
             ["email_login"] = new[] { "login" },
@@ -54,7 +54,7 @@ namespace Host
             ["result"] = new[] { "result_cross_control" },
         };
 
-        static readonly string[] game_play_rest = { "pot_control", "dice", "dice_activate", "time", "hand_animatio", "sound", "player_name", "pot_1_color", "pot_2_color", "pot_3_color", "pot_4_color", "game_play_mode", "gameplay_photon", "chat_p_brd", "chat_n_brd", "min_time_loose", "min_time_loose_all", "voice_chat", "mic_transmit", "PointersController", "SoundsForJoinAndLeave" };
+        static readonly string[] game_play_rest = { "pot_control", "dice", "dice_activate", "time", "hand_animatio", "sound", "player_name", "pot_1_color", "pot_2_color", "pot_3_color", "pot_4_color", "game_play_mode", "gameplay_photon", "chat_p_brd", "chat_n_brd", "game_play_pop", "min_time_loose", "min_time_loose_all", "voice_chat", "mic_transmit", "PointersController", "SoundsForJoinAndLeave" };
 
         // The rows of each list screen: the children the list script reads by index, with the
         // per-row scripts its buttons run.
@@ -73,13 +73,15 @@ namespace Host
         };
 
         // Fields whose objects the scene holds inactive until the script shows them (the script does
-        // not hide them on start): otp's later steps, wrong-OTP notice, popup and spinner, and the
-        // popups of head_script and login_chk.
+        // not hide them on start): otp's later steps, wrong-OTP notice, popup and spinner, the
+        // popups of head_script and login_chk, and the private room's popups.
         static readonly Dictionary<string, string[]> start_hidden = new Dictionary<string, string[]>
         {
             ["otp"] = new[] { "otp_in", "done", "new_p", "con", "confirm", "chng_btn", "invalid_otp", "pop", "loading" },
             ["head_script"] = new[] { "pop" },
             ["login_chk"] = new[] { "pop" },
+            ["game_controller"] = new[] { "sameidpop" },
+            ["photon_conn"] = new[] { "pop" },
         };
 
         // Fields that name the same object as an earlier script's field of that name in the scene:

@@ -29,11 +29,6 @@ namespace ExitGames.Client.Photon
                 case null: return null;
                 case int i: return new JsonObject { ["i"] = i };
                 case string s: return new JsonObject { ["s"] = s };
-                case bool b: return new JsonObject { ["b"] = b };
-                case byte y: return new JsonObject { ["y"] = y };
-                case long l: return new JsonObject { ["l"] = l };
-                case float f: return new JsonObject { ["f"] = f };
-                case double d: return new JsonObject { ["d"] = d };
                 case object[] a:
                     var list = new JsonArray();
                     foreach (var x in a) list.Add(encode(x));
@@ -50,11 +45,6 @@ namespace ExitGames.Client.Photon
                 {
                     case "i": return p.Value.GetValue<int>();
                     case "s": return p.Value.GetValue<string>();
-                    case "b": return p.Value.GetValue<bool>();
-                    case "y": return p.Value.GetValue<byte>();
-                    case "l": return p.Value.GetValue<long>();
-                    case "f": return p.Value.GetValue<float>();
-                    case "d": return p.Value.GetValue<double>();
                     case "a":
                         var a = p.Value.AsArray();
                         var values = new object[a.Count];

@@ -119,8 +119,8 @@ namespace Photon.Pun
                     case "create_failed": call(t => t.OnCreateRoomFailed(code, text)); break;
                     case "join_failed": call(t => t.OnJoinRoomFailed(code, text)); break;
                     case "join_random_failed": call(t => t.OnJoinRandomFailed(code, text)); break;
-                    case "entered": if (c.in_room) call(t => t.OnPlayerEnteredRoom(new Player((int)m["actor"]))); break;
-                    case "left": if (c.in_room) call(t => t.OnPlayerLeftRoom(new Player((int)m["actor"]))); break;
+                    case "entered": if (c.in_room) call(t => t.OnPlayerEnteredRoom(new Player())); break;
+                    case "left": if (c.in_room) call(t => t.OnPlayerLeftRoom(new Player())); break;
                     case "event":
                         if (!c.in_room) break;
                         if ((int)m["sender"] == c.actor) c.awaiting = Math.Max(0, c.awaiting - 1);

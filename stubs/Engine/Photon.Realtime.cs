@@ -36,8 +36,7 @@ namespace Photon.Realtime
 
     public class Player
     {
-        public int ActorNumber { get; }
-        internal Player(int actorNumber) { ActorNumber = actorNumber; }
+        internal Player() { }
     }
 
     /// <summary>FixedRegion is kept and ignored. The relay's address: env PHOTON_SERVER ("host:port"),

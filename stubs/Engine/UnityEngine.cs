@@ -347,6 +347,8 @@ namespace UnityEngine
             c.step();
             return c;
         }
+
+        public void StopAllCoroutines() { Runtime.coroutines.RemoveAll(c => c.owner == this); }
     }
 
     public sealed class Coroutine

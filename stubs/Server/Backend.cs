@@ -420,7 +420,8 @@ namespace Server
                 case "player_match_d.php":
                 {
                     Join j = Joined(ById(Get(f, "user_id")), Get(f, "tournament_id"));
-                    return List((j?.MatchScores ?? new Dictionary<int, int>()).OrderBy(kv => kv.Key).Select(kv => Rec(kv.Value, kv.Key)), "x");
+                    if (j == null) return Star("x");
+                    return List(j.MatchScores.OrderBy(kv => kv.Key).Select(kv => Rec(kv.Value, kv.Key)), Rec(0, 0));
                 }
 
                 case "score_t.php":

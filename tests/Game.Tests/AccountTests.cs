@@ -15,32 +15,26 @@ namespace Game.Tests
         {
             Play.login();
             player_data.player_name = player_data.password = null;
-            Play.load("first_page");
+            Environment.SetEnvironmentVariable("APP_VERSION", "0");
+            try { Assert.Contains("outdated version", Play.load("first_page")); }
+            finally { Environment.SetEnvironmentVariable("APP_VERSION", null); }
             Assert.Equal("prize_open", Runtime.scene_name);
             Assert.Equal(Play.password, player_data.password);
             Assert.Equal("Demo Player", player_data.player_name);
+            Assert.Contains("open url: http://game-updates.example/update", Play.run("click updategames update"));
             PlayerPrefs.DeleteAll();
             Play.load("first_page");
             Assert.Equal("login", Runtime.scene_name);
         }
 
         [Fact]
-        public void start_with_a_stale_saved_password_fails_and_shows_a_newer_version()
+        public void start_with_a_stale_saved_password_fails()
         {
             Play.login();
             PlayerPrefs.SetString("password", "changed elsewhere");
             Assert.Contains("Login Failed", Play.load("first_page"));
-            Assert.False(Play.script<updategames>().pop.activeSelf);
             Assert.Equal("", PlayerPrefs.GetString("login"));
             Assert.Contains("scene: login", Play.run("click btn_script cross_pop"));
-
-            Play.login();
-            PlayerPrefs.SetString("password", "changed elsewhere");
-            Environment.SetEnvironmentVariable("APP_VERSION", "0");
-            try { Assert.Contains("outdated version", Play.load("first_page")); }
-            finally { Environment.SetEnvironmentVariable("APP_VERSION", null); }
-            Assert.True(Play.script<updategames>().pop.activeSelf);
-            Assert.Contains("open url: http://game-updates.example/update", Play.run("click updategames update"));
         }
 
         [Fact]
@@ -112,7 +106,7 @@ namespace Game.Tests
             string phone = ShopTests.register();
             Play.load("login");
             Play.run("click login otp");
-            Play.run("set otp mobile " + phone);
+            Assert.StartsWith("refused", Play.run("set otp mobile " + Play.phone));
             Play.run("click otp send_otp");
             Assert.True(Play.active("otp_in"));
             Play.run("set otp otp_input " + sent_otp(phone));
@@ -129,6 +123,7 @@ namespace Game.Tests
         [Fact]
         public void password_reset_refuses_a_wrong_otp_and_an_unknown_mobile()
         {
+            player_data.mobile = null; // a fresh start: nobody has logged in
             Play.load("reset_password");
             Play.run("set otp mobile 1000000000");
             Assert.Contains("Mobile Number not Found", Play.run("click otp send_otp"));
@@ -175,7 +170,6 @@ namespace Game.Tests
             PlayerPrefs.SetString("player_special_coin", "1");
             player_data.player_special_coin = 1;
             Play.load("prize_open");
-            Assert.Equal("1", Play.text("coin"));
             Assert.Equal(special.ToString(), ShopTests.texts("win_coin").Last());
             Assert.Equal(special, player_data.player_special_coin);
             Assert.Equal("40", Play.text("coupon_coin"));

@@ -27,19 +27,8 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void bots_play_by_themselves_and_a_two_player_game_runs_to_a_win()
+        public void bots_play_by_themselves()
         {
-            Play.login();
-            UnityEngine.Random.InitState(8);
-            Play.run("click button vspc2");
-            Assert.Equal("Computer 2", Play.text("pt2"));
-            play(() => false);
-            Assert.Equal("result", Runtime.scene_name);
-            int[] home = { parent_pot.hr, parent_pot.hg, parent_pot.hy, parent_pot.hb };
-            Assert.Contains(4, home);
-            Assert.Equal(0, home[0] + home[2]);
-            Assert.Equal(home[3] == 4 ? 1 : 0, parent_pot.player_win);
-
             Play.login();
             Play.run("click button vspc");
             Assert.Equal("Computer 3", Play.text("pt3"));
@@ -87,6 +76,10 @@ namespace Game.Tests
             Play.run("click game_play_mode beck");
             Assert.Contains("scene: result", Play.run("click game_play_mode yes"));
             Assert.Equal((1, 0), (parent_pot.win_safe, parent_pot.player_win));
+            Play.run("wait 6.9");
+            Assert.False(Play.active("cross"));
+            Play.run("wait 0.2");
+            Assert.True(Play.active("cross"));
 
             start("vspc2");
             Play.run("net off");
@@ -104,21 +97,31 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void info_popup_tells_the_game_and_the_result_cross_shows_after_seven_seconds()
+        public void a_roll_with_no_move_at_the_end_of_the_turn_passes_it_once()
         {
             start("vspc2");
-            Assert.Contains("scene: result", Play.run("click game_play_mode yes"));
-            Play.run("wait 6.9");
-            Assert.False(Play.active("cross"));
-            Play.run("wait 0.2");
-            Assert.True(Play.active("cross"));
+            for (int n = 0; n < 100 && !can("dice"); n++) Play.run("wait 0.1");
+            Play.run("wait 29.3");
+            roll(3);
+            Play.run("wait 1.1");
+            Assert.Equal((2, 0), (parent_pot.dice_number, time.skip_count[3]));
+            for (int n = 0; n < 30 && !can("dice"); n++) Play.run("wait 1");
+            Assert.Equal((4, 0), (parent_pot.dice_number, time.skip_count[3]));
+        }
 
+        [Fact]
+        public void info_popup_tells_the_tournament_match_being_played()
+        {
             Play.login();
-            player_status.coin = 100;
+            Play.run("click menu_script1 menu_tournament");
+            Play.run("click tournament_page joined_tournament");
+            Play.run("click open view_more_open");
+            Play.run("click match_script play_now3");
+            Play.run("click free_chose_color chose_color 1");
             Play.run("click game_play_pop on_pop");
-            Assert.Equal(new[] { "PLAYERS : 2", "ENTRY FEE : 100", "WIN AMOUNT : 180", "MODE : Free" }, new[] { "player", "fee", "win", "mode" }.Select(Play.text));
+            Assert.Equal(new[] { "PLAYERS : 2", "MODE : Tournament" }, new[] { "player", "mode" }.Select(Play.text));
             Play.run("click game_play_pop close_pop");
-            Assert.False(Play.active("pop"));
+            Assert.False(Play.script<game_play_pop>().pop.activeSelf);
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace Game.Tests
             Assert.True(Play.active("menu"));
             Play.run("click menu_script1 cross");
             Assert.False(Play.active("menu"));
-            foreach (var (method, scene) in new[] { ("menu_home", "notification_history 1"), ("menu_coinbox", "pkt"), ("menu_offer", "refer&earn"), ("help", "help"), ("support", "support") })
+            foreach (var (method, scene) in new[] { ("menu_home", "notification_history 1"), ("menu_coinbox", "pkt"), ("menu_offer", "refer&earn"), ("help", "help"), ("menu_tournament", "tournament"), ("support", "support") })
             {
                 Play.load("prize_open");
                 reaches("menu_script1 " + method, scene);

@@ -71,6 +71,7 @@ namespace Game.Tests
             Play.login();
             Play.run("click button vsmp2 5");
             Play.run("click free_chose_color chose_color 2");
+            Play.run("wait 2");
             using var peer = new Peer("{\"op\":\"join_random\",\"props\":{\"lvl\":{\"i\":5}},\"max\":2}");
             peer.ev(3, "Rival");
             Assert.Contains("scene: game_play", Play.run("wait 4.3"));
@@ -208,6 +209,12 @@ namespace Game.Tests
             Assert.Contains("scene: prize_open", Play.run("click photon_conn back"));
             peer.next("left");
             Assert.DoesNotContain(5, peer.seen);
+
+            Play.run("click button pvt 0");
+            Play.run("click photon_conn create_room");
+            using var self = join_code(Play.text("room_code"));
+            self.ev(3, "Demo Player", player_data.player_id);
+            Assert.Contains("shown: sameidpop", Play.run("wait 0.1"));
         }
     }
 }

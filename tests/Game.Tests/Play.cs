@@ -2,6 +2,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,7 +19,19 @@ namespace Game.Tests
         static Play()
         {
             Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid() + ".prefs"));
+            // Servers of their own, apart from any host running on the default ports.
+            Environment.SetEnvironmentVariable("BACKEND_PORT", free_port().ToString());
+            Environment.SetEnvironmentVariable("PHOTON_SERVER", "127.0.0.1:" + free_port());
             Host.Program.start();
+        }
+
+        static int free_port()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
         }
 
         /// <summary>A typed command, as at the host's prompt; returns what it printed.</summary>

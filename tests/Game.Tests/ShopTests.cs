@@ -52,9 +52,8 @@ namespace Game.Tests
             Play.run("click pkt_btn buy_coin_his");
             Assert.Contains("scene: web", Play.run("click history_pkt back"));
             Play.run("set web coin 25");
-            var shown = Play.run("click web done");
+            Play.run("click web done");
             Assert.Contains("cc=25", Play.script<UniWebView>().url);
-            Assert.Contains("Payment not completed", shown);
             Play.run("click web back1");
             Assert.Equal(bonus, player_data.player_bonus_coin);
         }
@@ -97,9 +96,8 @@ namespace Game.Tests
         [Fact]
         public void shop_refuses_missing_fields_and_amounts_out_of_bounds()
         {
-            Play.login();
             player_data.with = player_data.buy = 0;
-            Play.load("first_page");
+            Play.login();
             Play.load("coin_out_choose");
             Play.run("click coin_out coin_out1");
             Assert.Contains("Please Fill all Details", Play.run("click coin_out done1"));

@@ -48,7 +48,7 @@ namespace Game.Tests
         public void tournament_is_listed_detailed_joined_once_and_played_from_its_match_page()
         {
             Play.login();
-            Play.load("tournament");
+            Play.run("click menu_script1 menu_tournament");
             Play.run("click tournament_page active_tournament");
             Assert.Equal(new[] { "Weekend Duel Cup", "Four Corners Cup", "Masters Duel" }, texts("t_name").Take(3));
             Play.run("click total_match#2 view_more_open");
@@ -71,16 +71,16 @@ namespace Game.Tests
             Assert.Equal(4, player_status.num_of_player);
             Assert.Equal("Tournament Score: 0", Play.text("total"));
             Assert.True(Play.active("p1"));
-            Assert.Equal("Failed Try Again Later", Play.text("pop_text"));
+            Assert.False(Play.script<match_script>().pop.activeSelf);
             Assert.Equal("Demo Player", texts("player")[0]);
+            Assert.Contains("scene: tournament color", Play.run("click match_script play_now1"));
+            Assert.Equal(1, tournament_details.match_no);
 
             Play.load("joined_tournament");
             Play.run("click open view_more_open");
             Assert.Equal("Tournament Score: 55", Play.text("total"));
             Assert.Equal(new[] { "35", "20" }, new[] { Play.text("s1"), Play.text("s2") });
             Assert.True(Play.active("p3") && !Play.active("p1"));
-            Assert.Contains("scene: tournament color", Play.run("click match_script play_now3"));
-            Assert.Equal(3, tournament_details.match_no);
         }
 
         [Fact]
@@ -106,7 +106,8 @@ namespace Game.Tests
         {
             ShopTests.register(); // a player of its own, so the demo player's tournaments stay as seeded
             for (int i = 0; i < 10; i++) { Play.run("click coin_check addcoin"); Play.run("click coin_check LoadInterstitial"); }
-            Play.load("active_tournament");
+            Play.run("click menu_script1 menu_tournament");
+            Play.run("click tournament_page active_tournament");
             Play.run("click total_entry join_open");
             Play.run("click total_entry joined");
             Play.load("joined_tournament");
