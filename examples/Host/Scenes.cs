@@ -51,7 +51,8 @@ namespace Host
             ["online"] = new[] { "free_chose_color", "photon_mp", "game_con_mp" },
             ["private_room"] = new[] { "free_chose_color", "photon_conn", "game_controller" },
             ["game_play"] = new[] { "board_controll", "path_controller", "same_postition_size" },
-            ["result"] = new[] { "result_cross_control" },
+            // support's back answers the result's cross: it loads prize_open.
+            ["result"] = new[] { "result_cross_control", "support" },
         };
 
         static readonly string[] game_play_rest = { "pot_control", "dice", "dice_activate", "time", "hand_animatio", "sound", "player_name", "pot_1_color", "pot_2_color", "pot_3_color", "pot_4_color", "game_play_mode", "gameplay_photon", "chat_p_brd", "chat_n_brd", "game_play_pop", "min_time_loose", "min_time_loose_all", "voice_chat", "mic_transmit", "PointersController", "SoundsForJoinAndLeave" };

@@ -80,6 +80,9 @@ namespace Game.Tests
             Assert.False(Play.active("cross"));
             Play.run("wait 0.2");
             Assert.True(Play.active("cross"));
+            Assert.Contains("scene: prize_open", Play.run("click support back"));
+            Assert.Contains("scene: game_play", Play.run("click button vspc2"));
+            Assert.True(parent_pot.all_pos().All(p => p < 0));
 
             start("vspc2");
             Play.run("net off");
