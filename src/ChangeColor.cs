@@ -13,8 +13,11 @@ public class ChangeColor : MonoBehaviour
     void Start()
     {
         photonView = GetComponent<PhotonView>(); 
-        Color randomColor = UnityEngine.Random.ColorHSV();
-        photonView.RPC("ChangeColour", RpcTarget.All, new Vector3(randomColor.r, randomColor.g, randomColor.b ));
+        if (photonView.IsMine)
+        {
+            Color randomColor = UnityEngine.Random.ColorHSV();
+            photonView.RPC("ChangeColour", RpcTarget.All, new Vector3(randomColor.r, randomColor.g, randomColor.b ));
+        }
     }
  
     [PunRPC]

@@ -71,7 +71,7 @@ public class act_join : MonoBehaviour
             WWWForm form = new WWWForm();
             form.AddField("user_id", player_data.player_id);
             form.AddField("tournament_id", tournament_details.id[code]);
-            UnityWebRequest www = UnityWebRequest.Post(url, form);
+            using UnityWebRequest www = UnityWebRequest.Post(url, form);
             yield return www.SendWebRequest();
             if (www.isNetworkError || www.isHttpError)
             {
@@ -109,7 +109,7 @@ public class act_join : MonoBehaviour
             form.AddField("tournament_id", tournament_details.id[tournament_details.code]);
             form.AddField("update_coin", new_coin);
             form.AddField("pre_coin", player_data.player_bonus_coin);
-            UnityWebRequest www = UnityWebRequest.Post(url1, form);
+            using UnityWebRequest www = UnityWebRequest.Post(url1, form);
             yield return www.SendWebRequest();
             if (www.isNetworkError || www.isHttpError)
             {

@@ -138,7 +138,7 @@ public class blue_pot : parent_pot
 
             if (i <= 50)
             {
-                while (transform.position.normalized != path_controller1.common_path[i].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[i].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position,
                         path_controller1.common_path[i].transform.position, 6.5f);
@@ -154,8 +154,8 @@ public class blue_pot : parent_pot
             {
                 if (i <= 55)
                 {
-                    while (transform.position.normalized !=
-                           path_controller1.blue_path[i - 51].transform.position.normalized)
+                    while (transform.position !=
+                           path_controller1.blue_path[i - 51].transform.position)
                     {
                         transform.position = Vector3.MoveTowards(transform.position,
                             path_controller1.blue_path[i - 51].transform.position, 6.5f);
@@ -378,8 +378,8 @@ public class blue_pot : parent_pot
 
                 if (i <= 50)
                 {
-                    while (pot.transform.position.normalized !=
-                           path_controller1.common_path[i].transform.position.normalized)
+                    while (pot.transform.position !=
+                           path_controller1.common_path[i].transform.position)
                     {
                         pot.transform.position = Vector3.MoveTowards(pot.transform.position,
                             path_controller1.common_path[i].transform.position, 6.5f);
@@ -395,8 +395,8 @@ public class blue_pot : parent_pot
                 {
                     if (i <= 55)
                     {
-                        while (pot.transform.position.normalized !=
-                               path_controller1.blue_path[i - 51].transform.position.normalized)
+                        while (pot.transform.position !=
+                               path_controller1.blue_path[i - 51].transform.position)
                         {
                             pot.transform.position = Vector3.MoveTowards(pot.transform.position,
                                 path_controller1.blue_path[i - 51].transform.position, 6.5f);

@@ -66,7 +66,7 @@ using System;
 			WWWForm form = new WWWForm();
 			form.AddField("phone",PlayerPrefs.GetString("mobile"));
 			form.AddField("password",PlayerPrefs.GetString("password"));
-			UnityWebRequest www = UnityWebRequest.Post(url, form);
+			using UnityWebRequest www = UnityWebRequest.Post(url, form);
 			yield return www.SendWebRequest();
 			if (www.isNetworkError || www.isHttpError) 
 			{

@@ -30,7 +30,7 @@ public class btn_tournament : MonoBehaviour
     IEnumerator chk()
      {
             loading.SetActive(true);
-            UnityWebRequest www = UnityWebRequest.Get(url);
+            using UnityWebRequest www = UnityWebRequest.Get(url);
             yield return www.SendWebRequest();
             if (www.isNetworkError || www.isHttpError)
             {
@@ -106,6 +106,7 @@ public class btn_tournament : MonoBehaviour
                         GameObject last_date=prefabButton.transform.GetChild(5).gameObject;
                         GameObject name=prefabButton.transform.GetChild(3).gameObject;
                         GameObject price=prefabButton.transform.GetChild(4).gameObject;
+                        GameObject entry_type=prefabButton.transform.GetChild(8).gameObject;
                         GameObject tournament_type=prefabButton.transform.GetChild(6).gameObject;
                         GameObject total_match=prefabButton.transform.GetChild(1).gameObject;
                         GameObject total_entry=prefabButton.transform.GetChild(2).gameObject;
@@ -117,6 +118,7 @@ public class btn_tournament : MonoBehaviour
                         price.GetComponent<Text>().text="Total Prize : "+s1[6];
                         tournament_type.GetComponent<Text>().text=s1[10];
                         name.GetComponent<Text>().text=s1[1];
+                        entry_type.GetComponent<Text>().text="Total Players : "+s1[3];
                         progress.GetComponent<Image>().fillAmount=((int.Parse(s1[11]))/100f);
                         code_match.GetComponent<Text>().text="0";
                         code_entry.GetComponent<Text>().text="0";

@@ -11,6 +11,7 @@ public class chat_p_brd : MonoBehaviour {
     [SerializeField] private InputField msg;
     [SerializeField] private Text msg_txt;
     private sound Sound;
+    private Coroutine msg_shown, emoji_msg_shown, emoji_shown;
 
     void Start () {
         Sound = FindObjectOfType<sound>();
@@ -417,7 +418,8 @@ public class chat_p_brd : MonoBehaviour {
     public void msg_rcv (string msg11) {
         Sound.bpop_up();
         msg_txt.text = msg11;
-        StartCoroutine (show_msg ());
+        if (msg_shown != null) StopCoroutine (msg_shown);
+        msg_shown = StartCoroutine (show_msg ());
     }
 
     public void emoji_rcv (string msg11) {
@@ -425,11 +427,13 @@ public class chat_p_brd : MonoBehaviour {
         int emoji_no = int.Parse (msg11);
         if (emoji_no > 0 && emoji_no <= 18) {
             rcv_emoji_msg.GetComponent<Image> ().sprite = emoji[emoji_no - 1];
-            StartCoroutine (show_msg_emoji ());
+            if (emoji_msg_shown != null) StopCoroutine (emoji_msg_shown);
+            emoji_msg_shown = StartCoroutine (show_msg_emoji ());
         }
          if (emoji_no > 18 && emoji_no <= 24) {
             rcv_emoji.GetComponent<Image> ().sprite = emoji[emoji_no - 1];
-            StartCoroutine (show_emoji ());
+            if (emoji_shown != null) StopCoroutine (emoji_shown);
+            emoji_shown = StartCoroutine (show_emoji ());
         }
     }
 

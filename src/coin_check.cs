@@ -44,7 +44,7 @@ public class coin_check : MonoBehaviour
             form.AddField("phone", PlayerPrefs.GetString("mobile"));
             form.AddField("password", PlayerPrefs.GetString("password"));
 
-            UnityWebRequest www = UnityWebRequest.Post(url, form);
+            using UnityWebRequest www = UnityWebRequest.Post(url, form);
             yield return www.SendWebRequest();
 
             if (www.isNetworkError || www.isHttpError)
@@ -97,7 +97,7 @@ public class coin_check : MonoBehaviour
 
     IEnumerator game_setting()
     {
-        UnityWebRequest www = UnityWebRequest.Get(url1);
+        using UnityWebRequest www = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
 
         if (www.isNetworkError || www.isHttpError)
@@ -161,7 +161,6 @@ public class coin_check : MonoBehaviour
         // Triggered when the rewarded video ad was clicked.
         rewardedVideoAd.RewardedVideoAdDidClick = (delegate ()
         {
-            player_data.player_bonus_coin = player_data.player_bonus_coin + 1;
         });
 
         //  Triggered if the user has successfully completed the rewarded video
@@ -178,11 +177,11 @@ public class coin_check : MonoBehaviour
         // Triggered when the rewarded video has closed.
         rewardedVideoAd.RewardedVideoAdDidClose = (delegate ()
         {
-            player_data.player_bonus_coin = player_data.player_bonus_coin + 1;
             didClose = true;
             if (rewardedVideoAd != null)
             {
                 rewardedVideoAd.Dispose();
+                LoadInterstitial();
             }
         });
 

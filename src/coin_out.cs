@@ -84,7 +84,7 @@ public class coin_out : MonoBehaviour
         }
         else
         {
-            int cv1 = int.Parse(coin.text.ToString());
+            int cv1 = int.TryParse(coin.text.ToString(), out int amount) ? amount : int.MaxValue;
             if (player_data.player_special_coin < cv1)
             {
                 pop.SetActive(true);
@@ -114,7 +114,7 @@ public class coin_out : MonoBehaviour
         }
         else
         {
-            int cv1 = int.Parse(coin.text.ToString());
+            int cv1 = int.TryParse(coin.text.ToString(), out int amount) ? amount : int.MaxValue;
             if (player_data.player_special_coin < cv1)
             {
                 pop.SetActive(true);
@@ -151,7 +151,7 @@ public class coin_out : MonoBehaviour
         form.AddField("wx_tm_no", out_1.text);
         
         
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
 
         if (www.isNetworkError || www.isHttpError)
@@ -196,7 +196,7 @@ public class coin_out : MonoBehaviour
 
     IEnumerator game_setting() {
         loading.SetActive(true);
-        UnityWebRequest www = UnityWebRequest.Get(url1);
+        using UnityWebRequest www = UnityWebRequest.Get(url1);
         yield return www.SendWebRequest();
 
         if (www.isNetworkError || www.isHttpError)

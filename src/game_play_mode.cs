@@ -131,7 +131,7 @@ public class game_play_mode : MonoBehaviour
         form.AddField("match_no", tournament_details.match_no.ToString());
         form.AddField("L_score", parent_pot.score[player_status.position_of_player[1] - 1]);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
 
         if (www.isNetworkError || www.isHttpError)

@@ -18,7 +18,7 @@ public class get_bot_df : MonoBehaviour
 
     IEnumerator chk()
     {
-        UnityWebRequest www = UnityWebRequest.Get(url);
+        using UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

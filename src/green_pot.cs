@@ -105,7 +105,7 @@ public class green_pot : parent_pot
 
             if (i <= 25)
             {
-                while (transform.position.normalized != path_controller1.common_path[(i + 26)].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[(i + 26)].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[(i + 26)].transform.position, 10.5f);
                     yield return new WaitForSeconds(0.005f);
@@ -118,7 +118,7 @@ public class green_pot : parent_pot
             else
         if (i >= 26 && i <= 50)
             {
-                while (transform.position.normalized != path_controller1.common_path[(i - 26)].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[(i - 26)].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[(i - 26)].transform.position, 6.5f);
                     yield return new WaitForSeconds(0.005f);
@@ -131,7 +131,7 @@ public class green_pot : parent_pot
             {
                 if (i <= 55)
                 {
-                    while (transform.position.normalized != path_controller1.green_path[i - 51].transform.position.normalized)
+                    while (transform.position != path_controller1.green_path[i - 51].transform.position)
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path_controller1.green_path[i - 51].transform.position, 6.5f);
                         yield return new WaitForSeconds(0.005f);
@@ -352,7 +352,7 @@ public class green_pot : parent_pot
             if (i <= 25)
             {
 
-                while (pot.transform.position.normalized != path_controller1.common_path[(i + 26)].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[(i + 26)].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[(i + 26)].transform.position, 10.5f);
                     yield return new WaitForSeconds(0.005f);
@@ -366,7 +366,7 @@ public class green_pot : parent_pot
             else
          if (i >= 26 && i <= 50)
             {
-                while (pot.transform.position.normalized != path_controller1.common_path[(i - 26)].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[(i - 26)].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[(i - 26)].transform.position, 6.5f);
                     yield return new WaitForSeconds(0.005f);
@@ -379,7 +379,7 @@ public class green_pot : parent_pot
             {
                 if (i <= 55)
                 {
-                    while (pot.transform.position.normalized != path_controller1.green_path[i - 51].transform.position.normalized)
+                    while (pot.transform.position != path_controller1.green_path[i - 51].transform.position)
                     {
                         pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.green_path[i - 51].transform.position, 6.5f);
                         yield return new WaitForSeconds(0.005f);

@@ -44,7 +44,7 @@ public class gs_four : MonoBehaviour
         loading.SetActive(true);
         WWWForm form = new WWWForm();
         form.AddField("user_id", player_data.player_id);
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
 
         yield return www.SendWebRequest();
         // On a network or HTTP error only the popup is shown; nothing retries.

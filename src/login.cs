@@ -92,7 +92,7 @@ public class login : MonoBehaviour
         form.AddField("password", password.text);
 
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
 
         if (www.isNetworkError || www.isHttpError)

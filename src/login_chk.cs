@@ -28,7 +28,7 @@ public class login_chk : MonoBehaviour
         form.AddField("phone", player_data.mobile);
         form.AddField("token", player_data.token);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

@@ -60,7 +60,7 @@ public class login_help : MonoBehaviour
         form.AddField("email", email.text);
         form.AddField("msg", msg.text);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
 
         if (www.isNetworkError || www.isHttpError)
@@ -83,6 +83,7 @@ public class login_help : MonoBehaviour
             }
             else
             {
+                loading.SetActive(false);
                 pop.SetActive(true);
                 pop_text.text = "Your Message Submit Successfully";
                 croos_pop_st = true;

@@ -136,7 +136,7 @@ public class match_script : MonoBehaviour
         form.AddField("user_id", player_data.player_id);
         form.AddField("tournament_id", tournament_details.p_id);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
@@ -319,7 +319,7 @@ public class match_script : MonoBehaviour
         form.AddField("user_id", player_data.player_id);
         form.AddField("tournament_id", tournament_details.p_id);
 
-        UnityWebRequest www = UnityWebRequest.Post(url1, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url1, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

@@ -17,11 +17,11 @@ public class min_time_loose_all : MonoBehaviour
     {
         if (hasFocus)
         {
-            var now = Convert.ToDateTime(PlayerPrefs.GetString("min_time"));
+            var now = Convert.ToDateTime(PlayerPrefs.GetString("min_time", DateTime.Now.ToString()));
             var y = DateTime.Now;
 
-            int num5 = y.Minute * 60 + y.Second;
-            int seconds = now.Minute * 60 + now.Second;
+            long num5 = y.Ticks / TimeSpan.TicksPerSecond;
+            long seconds = now.Ticks / TimeSpan.TicksPerSecond;
 
             if (num5 - seconds > 30)
             {

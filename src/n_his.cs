@@ -41,7 +41,7 @@ public class n_his : MonoBehaviour {
 
 
 
-		UnityWebRequest www = UnityWebRequest.Get (url);
+		using UnityWebRequest www = UnityWebRequest.Get (url);
 		yield return www.SendWebRequest();
 		if(www.isNetworkError || www.isHttpError) 
 		{
@@ -56,7 +56,7 @@ public class n_his : MonoBehaviour {
 			ret = www.downloadHandler.text;
 			string[] subStrings = ret.Split('*');
 
-			if (subStrings [1] == "0") {
+			if (subStrings.Length < 2 || subStrings [1] == "0") {
 				loading.SetActive (false);
 				pop.SetActive (true);
 				pop_text.text ="NO Notification Found";

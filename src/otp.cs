@@ -40,7 +40,7 @@ public class otp : MonoBehaviour
             pop_text.text = "Enter Mobile Number";
             return;
         }
-        url = "http://sms.pearlsms.com/public/sms/send?sender=RLKing&smstype=TRANS&numbers=" + mobile.text + "&apikey=YOUR_SMS_API_KEY&message=Your+REAL+LUDO+KING+One+Time+Password(OTP)+is-" + opt + "+Dont%27t+share+it+with+anyone.";
+        url = "http://sms.pearlsms.com/public/sms/send?sender=RLKing&smstype=TRANS&numbers=" + UnityWebRequest.EscapeURL(mobile.text) + "&apikey=YOUR_SMS_API_KEY&message=Your+REAL+LUDO+KING+One+Time+Password(OTP)+is-" + opt + "+Dont%27t+share+it+with+anyone.";
 
         StartCoroutine(chk());
     }
@@ -62,7 +62,7 @@ public class otp : MonoBehaviour
         loading.SetActive(true);
         WWWForm form = new WWWForm();
         form.AddField("phone", mobile.text);
-        UnityWebRequest www1 = UnityWebRequest.Post(url1, form);
+        using UnityWebRequest www1 = UnityWebRequest.Post(url1, form);
         yield return www1.SendWebRequest();  /// chk number existence 
 
         if (www1.isNetworkError || www1.isHttpError)
@@ -89,7 +89,7 @@ public class otp : MonoBehaviour
             // if mobile number exit
             else
             {
-                UnityWebRequest www = UnityWebRequest.Get(url);   // sent otp 
+                using UnityWebRequest www = UnityWebRequest.Get(url);   // sent otp 
                 yield return www.SendWebRequest();
                 // if server not responding
                 if (www.isNetworkError || www.isHttpError)
@@ -166,7 +166,7 @@ public class otp : MonoBehaviour
         form.AddField("phone", mobile.text);
         form.AddField("password", new_password.text);
 
-        UnityWebRequest www1 = UnityWebRequest.Post(url2, form);
+        using UnityWebRequest www1 = UnityWebRequest.Post(url2, form);
         yield return www1.SendWebRequest();
 
         if (www1.isNetworkError || www1.isHttpError)

@@ -128,6 +128,7 @@ public class photon_conn : MonoBehaviourPunCallbacks
     }
     public override void OnCreateRoomFailed(short returnCode, string message)
     {
+        loading.SetActive(false);
         pop.SetActive(true);
         pop_text.text = "Something Went Wrong Please try again later";
 
@@ -229,6 +230,12 @@ public class photon_conn : MonoBehaviourPunCallbacks
 
     bool isFocus = false;
     bool isProcessing = false;
+
+    void OnApplicationFocus(bool focus)
+    {
+        isFocus = focus;
+    }
+
     public IEnumerator ShareTextInAnroid()
     {
 

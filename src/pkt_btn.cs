@@ -202,8 +202,6 @@ public class pkt_btn : MonoBehaviour {
 		rewardedVideoAd.RewardedVideoAdWillLogImpression = delegate () {
 		};
 		rewardedVideoAd.RewardedVideoAdDidClick = delegate () {
-			player_data.player_bonus_coin=player_data.player_bonus_coin+1;
-			bouns_coin.text=player_data.player_bonus_coin.ToString();
 		};
 		rewardedVideoAd.RewardedVideoAdDidSucceed = delegate () {
 			player_data.player_bonus_coin=player_data.player_bonus_coin+1;
@@ -212,12 +210,10 @@ public class pkt_btn : MonoBehaviour {
 		rewardedVideoAd.RewardedVideoAdDidFail = delegate () {
 		};
 		rewardedVideoAd.RewardedVideoAdDidClose = delegate () {
-			player_data.player_bonus_coin=player_data.player_bonus_coin+1;
-			bouns_coin.text=player_data.player_bonus_coin.ToString();
 			didClose = true;
 			if (rewardedVideoAd != null) {
 				rewardedVideoAd.Dispose ();
-
+				LoadInterstitial ();
 			}
 		};
 		rewardedVideoAd.RewardedVideoAdActivityDestroyed = delegate () {

@@ -122,10 +122,9 @@ public class red_pot : parent_pot
 
             if (i <= 38)
             {
-                // The loop ends only when the normalized positions are equal, so it compares
-                // directions from the origin, not exact points. The MoveTowards step of 10.5 units
-                // runs every 0.005 s until the target square is reached.
-                while (transform.position.normalized != path_controller1.common_path[(i + 13)].transform.position.normalized)
+                // The loop ends when the token stands on the target square. The MoveTowards step of
+                // 10.5 units runs every 0.005 s until the target square is reached.
+                while (transform.position != path_controller1.common_path[(i + 13)].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[(i + 13)].transform.position, 10.5f);
                     yield return new WaitForSeconds(0.005f);
@@ -139,7 +138,7 @@ public class red_pot : parent_pot
         if (i >= 39 && i <= 50)
             {
                 // After the wrap the token moves with a smaller step of 6.5 units per tick.
-                while (transform.position.normalized != path_controller1.common_path[(i - 39)].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[(i - 39)].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, path_controller1.common_path[(i - 39)].transform.position, 6.5f);
                     yield return new WaitForSeconds(0.005f);
@@ -152,7 +151,7 @@ public class red_pot : parent_pot
             {
                 if (i <= 55)
                 {
-                    while (transform.position.normalized != path_controller1.red_path[i - 51].transform.position.normalized)
+                    while (transform.position != path_controller1.red_path[i - 51].transform.position)
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path_controller1.red_path[i - 51].transform.position, 6.5f);
                         yield return new WaitForSeconds(0.005f);
@@ -397,7 +396,7 @@ public class red_pot : parent_pot
             if (i <= 38)
             {
 
-                while (pot.transform.position.normalized != path_controller1.common_path[(i + 13)].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[(i + 13)].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[(i + 13)].transform.position, 10.5f);
                     yield return new WaitForSeconds(0.005f);
@@ -411,7 +410,7 @@ public class red_pot : parent_pot
             else
          if (i >= 39 && i <= 50)
             {
-                while (pot.transform.position.normalized != path_controller1.common_path[(i - 39)].transform.position.normalized)
+                while (pot.transform.position != path_controller1.common_path[(i - 39)].transform.position)
                 {
                     pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.common_path[(i - 39)].transform.position, 6.5f);
                     yield return new WaitForSeconds(0.005f);
@@ -424,7 +423,7 @@ public class red_pot : parent_pot
             {
                 if (i <= 55)
                 {
-                    while (pot.transform.position.normalized != path_controller1.red_path[i - 51].transform.position.normalized)
+                    while (pot.transform.position != path_controller1.red_path[i - 51].transform.position)
                     {
                         pot.transform.position = Vector3.MoveTowards(pot.transform.position, path_controller1.red_path[i - 51].transform.position, 6.5f);
                         yield return new WaitForSeconds(0.005f);

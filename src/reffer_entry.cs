@@ -52,7 +52,7 @@ public class reffer_entry : MonoBehaviour {
 		form.AddField ("referral_code",code.text);
 
 
-		UnityWebRequest www = UnityWebRequest.Post (url, form);
+		using UnityWebRequest www = UnityWebRequest.Post (url, form);
 		yield return www.SendWebRequest();
 		if(www.isNetworkError || www.isHttpError) 
 		{

@@ -48,7 +48,7 @@ public class reffer_his : MonoBehaviour {
 		WWWForm form = new WWWForm ();
 		form.AddField ("user_id",player_data.player_id);
 
-		UnityWebRequest www = UnityWebRequest.Post (url1, form);
+		using UnityWebRequest www = UnityWebRequest.Post (url1, form);
 		yield return www.SendWebRequest();
 		if(www.isNetworkError || www.isHttpError) 
 		{
@@ -88,7 +88,7 @@ public class reffer_his : MonoBehaviour {
 		}
 		WWWForm form1 = new WWWForm ();
 		form1.AddField ("referral_code",player_data.reffer_id);
-		UnityWebRequest www1 = UnityWebRequest.Post (url2, form1);
+		using UnityWebRequest www1 = UnityWebRequest.Post (url2, form1);
 		yield return www1.SendWebRequest();
 		if(www1.isNetworkError || www1.isHttpError) 
 		{

@@ -69,7 +69,7 @@ public class register : MonoBehaviour
         form.AddField("referral_code", refer_code.text);
         form.AddField("bonus_coin", 0);
         form.AddField("special_coin", 0);
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

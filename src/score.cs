@@ -39,7 +39,7 @@ public class score : MonoBehaviour
         form.AddField("user_id", player_data.player_id);
         form.AddField("tournament_id", tournament_details.p_id);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

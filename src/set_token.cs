@@ -22,7 +22,7 @@ public class set_token : MonoBehaviour
         form.AddField("phone", player_data.mobile);
         form.AddField("password", player_data.password);
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (!(www.isNetworkError || www.isHttpError))
         {

@@ -56,14 +56,14 @@ public class time : MonoBehaviour
     	if(act_pot==1){
     		red_time.enabled=true;
     		timer+=Time.deltaTime;
-    		red_time.fillAmount=1f-(timer/40f);
+    		red_time.fillAmount=1f-(timer/34f);
     		if(timer>=34f){pot_chng();}
     	}
 
     	if(act_pot==2){
     		green_time.enabled=true;
     		timer+=Time.deltaTime;
-    		green_time.fillAmount=1f-(timer/40f);
+    		green_time.fillAmount=1f-(timer/34f);
     		if(timer>=34f){pot_chng();}
     	}
 
@@ -71,7 +71,7 @@ public class time : MonoBehaviour
     	if(act_pot==3){
     		yellow_time.enabled=true;
     		timer+=Time.deltaTime;
-    		yellow_time.fillAmount=1f-(timer/40f);
+    		yellow_time.fillAmount=1f-(timer/34f);
     		if(timer>=34f){pot_chng();}
     	}
 
@@ -179,7 +179,7 @@ string ret;
 		form.AddField("match_no",tournament_details.match_no.ToString());
 		form.AddField("L_score",parent_pot.score[player_status.position_of_player[1]-1]);
 		
-			UnityWebRequest www = UnityWebRequest.Post(url, form);
+			using UnityWebRequest www = UnityWebRequest.Post(url, form);
 
 				
 		yield return www.SendWebRequest();

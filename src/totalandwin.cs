@@ -19,7 +19,7 @@ public class totalandwin : MonoBehaviour
      {
             WWWForm form = new WWWForm();
             form.AddField("user_id", player_data.player_id);
-            UnityWebRequest www = UnityWebRequest.Post(url, form);
+            using UnityWebRequest www = UnityWebRequest.Post(url, form);
             yield return www.SendWebRequest();
             if (www.isNetworkError || www.isHttpError)
             {

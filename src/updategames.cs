@@ -22,7 +22,7 @@ public class updategames : MonoBehaviour
     }
     IEnumerator chk()
     {
-        UnityWebRequest www = UnityWebRequest.Get(url);
+        using UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

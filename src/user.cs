@@ -78,12 +78,13 @@ public class user : MonoBehaviour
     {
         loading.SetActive(true);
         WWWForm form = new WWWForm();
+        string mail = email.text == "Email (None)" ? "" : email.text;
         form.AddField("username", nameim.text);
-        form.AddField("email", email.text);
+        form.AddField("email", mail);
         form.AddField("phone", PlayerPrefs.GetString("mobile"));  
         form.AddField("password", PlayerPrefs.GetString("password"));
 
-        UnityWebRequest www = UnityWebRequest.Post(url, form);
+        using UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {
@@ -106,9 +107,9 @@ public class user : MonoBehaviour
             else if (data[1] == "1")
             {
                 player_data.player_name = nameim.text;
-                player_data.email = email.text;
+                player_data.email = mail;
                 PlayerPrefs.SetString("player_name", nameim.text);
-                PlayerPrefs.SetString("email", email.text);
+                PlayerPrefs.SetString("email", mail);
                 SceneManager.LoadScene("prize_open");
 
             }

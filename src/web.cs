@@ -27,7 +27,7 @@ public class web : MonoBehaviour
     }
     public void done()
     {
-        if(int.Parse(coin.text) < player_data.buy)
+        if(!int.TryParse(coin.text, out int amount) || amount < player_data.buy)
         {
             pop.SetActive(true);
             pop_text.text = "Minimum Buy Coin Amount is "+player_data.buy;

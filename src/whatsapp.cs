@@ -36,7 +36,7 @@ public class whatsapp : MonoBehaviour
     {
         loading.SetActive(true);
         
-        UnityWebRequest www = UnityWebRequest.Get(url);
+        using UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

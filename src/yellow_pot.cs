@@ -141,10 +141,9 @@ public class yellow_pot : parent_pot
             //1
             if (i <= 12)
             {
-                // The loop ends only when the normalized direction matches the target, so
-                // positions along the same ray from the origin stop it early; MoveTowards moves at
+                // The loop ends when the token stands on the target square; MoveTowards moves at
                 // most 6.5 units per tick.
-                while (transform.position.normalized != path_controller1.common_path[i + 39].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[i + 39].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position,
                         path_controller1.common_path[i + 39].transform.position, 6.5f);
@@ -163,7 +162,7 @@ public class yellow_pot : parent_pot
             {
                 // i - 13 wraps yellow's track past the end of the common path, so i = 13 lands on
                 // common_path 0.
-                while (transform.position.normalized != path_controller1.common_path[i - 13].transform.position.normalized)
+                while (transform.position != path_controller1.common_path[i - 13].transform.position)
                 {
                     transform.position = Vector3.MoveTowards(transform.position,
                         path_controller1.common_path[i - 13].transform.position, 6.5f);
@@ -180,8 +179,8 @@ public class yellow_pot : parent_pot
                 //3
                 if (i <= 55)
                 {
-                    while (transform.position.normalized !=
-                           path_controller1.yellow_path[i - 51].transform.position.normalized)
+                    while (transform.position !=
+                           path_controller1.yellow_path[i - 51].transform.position)
                     {
                         transform.position = Vector3.MoveTowards(transform.position,
                             path_controller1.yellow_path[i - 51].transform.position, 6.5f);
@@ -431,8 +430,8 @@ public class yellow_pot : parent_pot
                 //1
                 if (i <= 12)
                 {
-                    while (pot.transform.position.normalized !=
-                           path_controller1.common_path[i + 39].transform.position.normalized)
+                    while (pot.transform.position !=
+                           path_controller1.common_path[i + 39].transform.position)
                     {
                         pot.transform.position = Vector3.MoveTowards(pot.transform.position,
                             path_controller1.common_path[i + 39].transform.position, 6.5f);
@@ -447,8 +446,8 @@ public class yellow_pot : parent_pot
                 //2
                 else if (i >= 13 && i <= 50)
                 {
-                    while (pot.transform.position.normalized !=
-                           path_controller1.common_path[i - 13].transform.position.normalized)
+                    while (pot.transform.position !=
+                           path_controller1.common_path[i - 13].transform.position)
                     {
                         pot.transform.position = Vector3.MoveTowards(pot.transform.position,
                             path_controller1.common_path[i - 13].transform.position, 6.5f);
@@ -465,8 +464,8 @@ public class yellow_pot : parent_pot
                 {
                     if (i <= 55)
                     {
-                        while (pot.transform.position.normalized !=
-                               path_controller1.yellow_path[i - 51].transform.position.normalized)
+                        while (pot.transform.position !=
+                               path_controller1.yellow_path[i - 51].transform.position)
                         {
                             pot.transform.position = Vector3.MoveTowards(pot.transform.position,
                                 path_controller1.yellow_path[i - 51].transform.position, 6.5f);

@@ -1,5 +1,6 @@
 // Stand-in for the Audience Network ads plug-in (namespace AudienceNetwork): a rewarded video loads
-// at once and, shown, is watched to the end and closed (shown through Runtime.output).
+// at once and, shown, is watched to the end and closed on the next frame, after Show has returned, as
+// the video plays in its own activity (shown through Runtime.output).
 using System;
 using UnityEngine;
 
@@ -34,14 +35,26 @@ namespace AudienceNetwork
             RewardedVideoAdDidLoad?.Invoke();
         }
 
-        /// <summary>Plays the loaded video to the end: reports it completed, then closed.</summary>
+        static int playing;
+
+        static RewardedVideoAd() { Runtime.busy.Add(() => playing > 0); }
+
+        /// <summary>Plays the loaded video to the end: on the next frame reports it completed, then closed.</summary>
         public bool Show()
         {
             if (!loaded) return false;
             loaded = false;
             Runtime.output("ad: rewarded video " + placement_id);
-            RewardedVideoAdDidSucceed?.Invoke();
-            RewardedVideoAdDidClose?.Invoke();
+            playing++;
+            Action watched = null;
+            watched = () =>
+            {
+                Runtime.frame_start -= watched;
+                playing--;
+                RewardedVideoAdDidSucceed?.Invoke();
+                RewardedVideoAdDidClose?.Invoke();
+            };
+            Runtime.frame_start += watched;
             return true;
         }
 

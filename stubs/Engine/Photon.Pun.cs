@@ -155,6 +155,7 @@ namespace Photon.Pun
     public class PhotonView : MonoBehaviour
     {
         public int OwnerActorNr { get; internal set; }
+        public bool IsMine => OwnerActorNr == PhotonNetwork.NetworkingClient.actor;
 
         /// <summary>Calls the [PunRPC] method of that name on this object's components, locally.</summary>
         public void RPC(string methodName, RpcTarget target, params object[] parameters)

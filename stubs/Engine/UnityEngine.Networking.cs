@@ -58,6 +58,7 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, null);
         public static UnityWebRequest Post(string uri, WWWForm formData) => new UnityWebRequest(uri, formData);
+        public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
 
         static HttpClient http()
         {

@@ -349,6 +349,8 @@ namespace UnityEngine
         }
 
         public void StopAllCoroutines() { Runtime.coroutines.RemoveAll(c => c.owner == this); }
+
+        public void StopCoroutine(Coroutine routine) { Runtime.coroutines.Remove(routine); }
     }
 
     public sealed class Coroutine
@@ -573,6 +575,7 @@ namespace UnityEngine
         }
 
         public static string GetString(string key) => all().TryGetValue(key, out var v) ? v : "";
+        public static string GetString(string key, string defaultValue) => all().TryGetValue(key, out var v) ? v : defaultValue;
         public static void SetString(string key, string value) { all()[key] = value; save(); }
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => int.TryParse(GetString(key), out var v) ? v : defaultValue;

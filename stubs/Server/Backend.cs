@@ -275,7 +275,7 @@ namespace Server
                 {
                     u = Auth(f);
                     if (u == null || Get(f, "username") == "") return Colon("0");
-                    string email = Get(f, "email") == "Email (None)" ? "" : Get(f, "email");
+                    string email = Get(f, "email");
                     if (email != "" && db.Users.Any(x => x != u && string.Equals(x.Email, email, StringComparison.OrdinalIgnoreCase))) return Colon("0");
                     u.Name = Get(f, "username");
                     u.Email = email;

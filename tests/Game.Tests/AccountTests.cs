@@ -103,7 +103,7 @@ namespace Game.Tests
         [Fact]
         public void password_is_reset_with_the_texted_otp()
         {
-            string phone = ShopTests.register();
+            string phone = ShopTests.register("+917");
             Play.load("login");
             Play.run("click login otp");
             Assert.StartsWith("refused", Play.run("set otp mobile " + Play.phone));

@@ -16,6 +16,24 @@ namespace Game.Tests
         static bool can(string name) => GameObject.Find(name) is GameObject go && go.GetComponent<Button>().interactable;
         static void start(string mode) { Play.login(); Play.run("click button " + mode); Play.run("wait 1"); }
 
+        // Moves the token frame by frame; tells whether it stood on the square on its way.
+        static bool passes(string token, GameObject square)
+        {
+            Assert.DoesNotContain("refused", Play.run("click " + token + " move_step"));
+            bool seen = false;
+            for (int n = 0; n < 200; n++) { Play.run("wait 0.02"); seen |= GameObject.Find(token).transform.position == square.transform.position; }
+            return seen;
+        }
+
+        // Lays the board around the origin, as a phone's canvas does: each home column then points at it.
+        static void centre_board()
+        {
+            var path = Play.script<path_controller>();
+            var middle = (path.red_path[4].transform.position + path.yellow_path[4].transform.position) * 0.5f;
+            foreach (var go in Runtime.all_objects.Where(o => o.GetComponent<Canvas>() != null))
+                go.transform.position = go.transform.position - middle;
+        }
+
         // The local human rolls and moves its first legal token; bots play by themselves.
         static void play(Func<bool> until)
         {
@@ -92,11 +110,16 @@ namespace Game.Tests
 
             start("vspc2");
             Play.run("focus false");
-            while (DateTime.Now.Minute == 0 && DateTime.Now.Second <= 31) System.Threading.Thread.Sleep(1000);
             PlayerPrefs.SetString("min_time", DateTime.Now.AddSeconds(-40).ToString());
             Play.run("focus true");
             Assert.True(Play.active("game_over"));
             Assert.Contains("scene: result", Play.run("wait 4.1"));
+
+            start("vspc2");
+            Play.run("focus false");
+            PlayerPrefs.SetString("min_time", DateTime.Now.AddHours(-1).ToString());
+            Play.run("focus true");
+            Assert.True(Play.active("game_over"));
         }
 
         [Fact]
@@ -161,15 +184,27 @@ namespace Game.Tests
         public void a_token_goes_home_only_by_the_exact_count_and_four_home_win()
         {
             start("vsplayer");
+            centre_board();
+            var path = Play.script<path_controller>();
             parent_pot.hr = 3;
             roll(6);
             move("r1");
-            for (int k = 0; k < 9; k++) { roll(6); move("r1"); }
+            for (int k = 0; k < 8; k++) { roll(6); move("r1"); }
+            roll(6);
+            Assert.True(passes("r1", path.red_path[1]));
             Assert.Equal(55, parent_pot.r1);
             roll(3);
             Assert.StartsWith("refused", Play.run("click r1 move_step"));
             Play.run("wait 1.5");
-            for (int s = 2; s <= 4; s++) { Assert.Equal(s, parent_pot.dice_number); roll(1); Play.run("wait 1.5"); }
+            Assert.Equal(2, parent_pot.dice_number);
+            roll(1);
+            Play.run("wait 1.5");
+            for (int k = 0; k < 9; k++) { roll(6); move("y1"); }
+            roll(4);
+            Assert.True(passes("y1", path.yellow_path[0]));
+            Assert.Equal((53, 4), (parent_pot.y1, parent_pot.dice_number));
+            roll(1);
+            Play.run("wait 1.5");
             roll(2);
             Assert.Contains("scene: result", Play.run("click r1 move_step") + Play.run("wait 4"));
             Assert.Equal((57, 4, 1, 0), (parent_pot.r1, parent_pot.hr, parent_pot.win_safe, parent_pot.player_win));

@@ -8,9 +8,9 @@ namespace Game.Tests
     public class ShopTests
     {
         /// <summary>Registers a fresh player (no coins, no history) and returns the phone.</summary>
-        internal static string register()
+        internal static string register(string prefix = "7")
         {
-            string phone = "7" + System.Random.Shared.Next(100000000, 999999999);
+            string phone = prefix + System.Random.Shared.Next(100000000, 999999999);
             Play.load("resgister");
             foreach (var (field, value) in new[] { ("nametxt", "New " + phone), ("mobile", phone), ("password", "pw"), ("confirm_password", "pw"), ("email", phone + "@example.com") })
                 Play.run($"set register {field} {value}");
@@ -47,7 +47,7 @@ namespace Game.Tests
             Assert.Equal(player_data.player_special_coin.ToString(), Play.text("coin"));
             Assert.Equal(bonus.ToString(), Play.text("bouns_coin"));
             Assert.Contains("ad: rewarded video", Play.run("click pkt_btn buy"));
-            Assert.True(int.Parse(Play.text("bouns_coin")) > bonus);
+            Assert.Equal((bonus + 1).ToString(), Play.text("bouns_coin"));
 
             Play.run("click pkt_btn buy_coin_his");
             Assert.Contains("scene: web", Play.run("click history_pkt back"));

@@ -105,7 +105,7 @@ namespace Game.Tests
         public void tournament_match_is_played_against_bots_and_leaving_uploads_its_score()
         {
             ShopTests.register(); // a player of its own, so the demo player's tournaments stay as seeded
-            for (int i = 0; i < 10; i++) { Play.run("click coin_check addcoin"); Play.run("click coin_check LoadInterstitial"); }
+            for (int i = 0; i < 20; i++) Play.run("click coin_check addcoin"); // a coin an ad: the entry fee is 20
             Play.run("click menu_script1 menu_tournament");
             Play.run("click tournament_page active_tournament");
             Play.run("click total_entry join_open");
