@@ -93,6 +93,7 @@ public class pkt_btn : MonoBehaviour {
 						pop.SetActive(true);
 						pop_text.text="Login Failed";
 						PlayerPrefs.DeleteAll ();
+						yield return new WaitForSeconds (4f);
 						SceneManager.LoadScene ("login");
 					}
 
