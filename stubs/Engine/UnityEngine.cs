@@ -574,7 +574,7 @@ namespace UnityEngine
             File.WriteAllLines(file, values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value)));
         }
 
-        public static string GetString(string key) => all().TryGetValue(key, out var v) ? v : "";
+        public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => all().TryGetValue(key, out var v) ? v : defaultValue;
         public static void SetString(string key, string value) { all()[key] = value; save(); }
         public static int GetInt(string key) => GetInt(key, 0);
