@@ -75,7 +75,7 @@ public class coin_out_his : MonoBehaviour {
 							for (int i=2;i<=data.Length-1;i++) {
 
 								mRect.sizeDelta = new Vector2 (mRect.sizeDelta.x,mRect.sizeDelta.y+300);
-								GameObject newButton=Instantiate (prefabButton) as GameObject;
+								GameObject newButton=Instantiate (prefabButton);
 
 								newButton.transform.SetParent (mRect,true);
 								newButton.transform.localScale=new Vector3(1,1,1);

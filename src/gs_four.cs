@@ -78,7 +78,7 @@ public class gs_four : MonoBehaviour
                         // add 1200 to its height.
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 300);
 
-                        GameObject newButton = Instantiate(prefabButton) as GameObject;
+                        GameObject newButton = Instantiate(prefabButton);
                         // The prefab is cloned before the first entry's text is written to it
                         // below, so these clones carry the prefab's text from the previous run
                         // until overwritten here.

@@ -76,7 +76,7 @@ public class gs_two : MonoBehaviour
                         // add 900.
                         mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 300);
 
-                        GameObject newButton = Instantiate(prefabButton) as GameObject;
+                        GameObject newButton = Instantiate(prefabButton);
                         newButton.transform.SetParent(mRect, true);
                         newButton.transform.localScale = new Vector3(1f, 1f, 1f);
                         string[] split2 = split[i].Split('|');

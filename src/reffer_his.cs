@@ -127,7 +127,7 @@ public class reffer_his : MonoBehaviour {
 					if (subStrings.Length >= 2) {
 						for (int i = 1; i <= subStrings.Length-1; i++) {
 							mRect.sizeDelta = new Vector2 (mRect.sizeDelta.x, mRect.sizeDelta.y + 300);
-							GameObject newButton = Instantiate (prefabButton) as GameObject;
+							GameObject newButton = Instantiate (prefabButton);
 							newButton.transform.SetParent (mRect, true);
 							newButton.transform.localScale = new Vector3 (1, 1, 1);
 
@@ -157,7 +157,7 @@ public class reffer_his : MonoBehaviour {
 					{
 						for (int i = 2; i <= subStrings.Length-1; i++) {
 							mRect.sizeDelta = new Vector2 (mRect.sizeDelta.x, mRect.sizeDelta.y + 300);
-							GameObject newButton = Instantiate (prefabButton) as GameObject;
+							GameObject newButton = Instantiate (prefabButton);
 							newButton.transform.SetParent (mRect, true);
 							newButton.transform.localScale = new Vector3 (1, 1, 1);
 

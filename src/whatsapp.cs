@@ -64,8 +64,8 @@ public class whatsapp : MonoBehaviour
                 {
                     for (int i = 2; i <= data.Length - 1; i++)
                     {
-                        mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + (float)160);
-                        GameObject newButton = Instantiate(prefabButton) as GameObject;
+                        mRect.sizeDelta = new Vector2(mRect.sizeDelta.x, mRect.sizeDelta.y + 160);
+                        GameObject newButton = Instantiate(prefabButton);
                         newButton.transform.SetParent(mRect, true);
                         newButton.transform.localScale = new Vector3(1, 1, 1);
 
