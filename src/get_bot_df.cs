@@ -48,10 +48,6 @@ public class get_bot_df : MonoBehaviour
                 player_data.free_bonus = int.Parse(spliter[1]);
                 player_data.with = int.Parse(spliter[3]);
                 player_data.buy = int.Parse(spliter[4]);
-                 if (spliter[2] != "")
-                {
-                    _ = btn_script.pop_not;
-                }
             }
 
         }
