@@ -47,7 +47,7 @@ public class blue_pot : parent_pot
                 SendOptions sendOptions = new SendOptions { Reliability = true };
                 PhotonNetwork.RaiseEvent(eventCode, origValues, raiseEventOptions, sendOptions);
             }
-            StartCoroutine(moveblue());
+            StartCoroutine(movestep());
         }
     }
 
@@ -83,7 +83,7 @@ public class blue_pot : parent_pot
 
     }
 
-    IEnumerator moveblue()
+    IEnumerator movestep()
     {
         transform.localScale = new Vector3(1f, 1f, 1f);
         // A token in the yard (-1) only steps out onto its start square.

@@ -128,14 +128,14 @@ public class coin_check : MonoBehaviour
                 if (status == 0)
                 {
                     AudienceNetworkAds.Initialize();
-                    LoadInterstitial();
+                    LoadRewardedVideo();
 
                 }
 
             }
         }
     }
-    public void LoadInterstitial()
+    public void LoadRewardedVideo()
     {
         rewardedVideoAd = new RewardedVideoAd("VID_HD_16_9_46S_APP_INSTALL#YOUR_PLACEMENT_ID");
 
@@ -181,7 +181,7 @@ public class coin_check : MonoBehaviour
             if (rewardedVideoAd != null)
             {
                 rewardedVideoAd.Dispose();
-                LoadInterstitial();
+                LoadRewardedVideo();
             }
         });
 

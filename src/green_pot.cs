@@ -25,7 +25,7 @@ public class green_pot : parent_pot
         {
 
             dice1.clear_pot();
-            StartCoroutine(moveblue());
+            StartCoroutine(movestep());
         }
 
     }
@@ -49,7 +49,7 @@ public class green_pot : parent_pot
 
     // Progress of g1..g4 for computer moves; one instance moves all four tokens.
     int[] t_pos_bot = new int[4];
-    IEnumerator moveblue()
+    IEnumerator movestep()
     {
         transform.localScale = new Vector3(1f, 1f, 1f);
 

@@ -96,7 +96,7 @@ public class hand_animatio : MonoBehaviour
 
 
 
-	public void anition_offf(){
+	public void animation_off_all(){
 		hand_blue.SetActive(false);
         hand_green.SetActive(false);
         hand_red.SetActive(false);

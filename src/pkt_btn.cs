@@ -181,7 +181,7 @@ public class pkt_btn : MonoBehaviour {
 
 					if(status == 0){
 						AudienceNetworkAds.Initialize ();
-						LoadInterstitial ();
+						LoadRewardedVideo ();
 					}
 				}
 			}
@@ -189,7 +189,7 @@ public class pkt_btn : MonoBehaviour {
 	}
 
 	/*start_for Fb Reward*/
-	public void LoadInterstitial ()
+	public void LoadRewardedVideo ()
 	{
 		rewardedVideoAd = new RewardedVideoAd ("VID_HD_16_9_46S_APP_INSTALL#YOUR_PLACEMENT_ID");
 		rewardedVideoAd.Register (gameObject);
@@ -214,7 +214,7 @@ public class pkt_btn : MonoBehaviour {
 			didClose = true;
 			if (rewardedVideoAd != null) {
 				rewardedVideoAd.Dispose ();
-				LoadInterstitial ();
+				LoadRewardedVideo ();
 			}
 		};
 		rewardedVideoAd.RewardedVideoAdActivityDestroyed = delegate () {

@@ -31,7 +31,7 @@ public class red_pot : parent_pot
 
             dice1.clear_pot();
             // The coroutine moves this GameObject, picked by its name r1..r4.
-            StartCoroutine(moveblue());
+            StartCoroutine(movestep());
         }
 
     }
@@ -62,7 +62,7 @@ public class red_pot : parent_pot
     /// tokens, so a single t_pos cannot hold progress for each one.
     /// </summary>
     int[] t_pos_bot = new int[4];
-    IEnumerator moveblue()
+    IEnumerator movestep()
     {
         // Undoes any shrink applied while tokens shared a square, so the token is drawn at full
         // size while it moves.
@@ -391,7 +391,7 @@ public class red_pot : parent_pot
                 Ar4.SetTrigger("r4_move");
             }
 
-            // Same index mapping as in moveblue: the red start is common_path[13], so 13 is added
+            // Same index mapping as in movestep: the red start is common_path[13], so 13 is added
             // until the index would pass 51, then 39 is subtracted to wrap back to common_path[0].
             if (i <= 38)
             {

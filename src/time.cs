@@ -108,7 +108,7 @@ public class time : MonoBehaviour
     	if(skip_count[act_pot-1]>=3){
     	this.dice.clear_pot();
         dice_Activate.dice_clear();
-        hand_Animatio.anition_offf();
+        hand_Animatio.animation_off_all();
     	temp_pot=act_pot;
     	act_pot=0;
     	timer=0f;
@@ -141,7 +141,7 @@ public class time : MonoBehaviour
     	
     	}else{
     	this.dice.clear_pot();
-        hand_Animatio.anition_offf();
+        hand_Animatio.animation_off_all();
     	act_pot=0;
     	timer=0f;
     	bule_time.enabled=false;

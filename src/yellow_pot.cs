@@ -39,7 +39,7 @@ public class yellow_pot : parent_pot
         if (nmber_of_step > 0)
         {
             dice1.clear_pot();  
-            StartCoroutine(moveblue());
+            StartCoroutine(movestep());
         }
     }
     
@@ -84,7 +84,7 @@ public class yellow_pot : parent_pot
     /// <summary>
     /// Drives the token this script sits on, one board square per loop pass.
     /// </summary>
-    IEnumerator moveblue()
+    IEnumerator movestep()
     {
         transform.localScale = new Vector3(1f, 1f, 1f);
         // A value of -1 marks a token still in its yard; leaving it always costs one step and
@@ -348,7 +348,7 @@ public class yellow_pot : parent_pot
         clear_steps();
     }
         /// <summary>
-        /// Bot version of moveblue. One yellow_pot instance moves any of the four tokens, so
+        /// Bot version of movestep. One yellow_pot instance moves any of the four tokens, so
         /// progress is kept per token in t_pos_bot[0..3].
         /// </summary>
         IEnumerator movebot()
@@ -403,7 +403,7 @@ public class yellow_pot : parent_pot
                 t_pos = t_pos_bot[3];
             }
 
-            // The squares map the same way as in moveblue, with pot in place of this transform.
+            // The squares map the same way as in movestep, with pot in place of this transform.
             for (int i = t_pos; i < t_pos + nmber_of_step; i++)
             {
                 Sound.bmove();
@@ -596,7 +596,7 @@ public class yellow_pot : parent_pot
                 safe = 0;
             }
 
-            // Scoring and layout match moveblue.
+            // Scoring and layout match movestep.
             if (move_back.cut == 1)
             {
                 if (p_pos <= 51)
