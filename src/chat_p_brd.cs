@@ -415,16 +415,16 @@ public class chat_p_brd : MonoBehaviour {
 
     }
 
-    public void msg_rcv (string msg11) {
+    public void msg_rcv (string received) {
         Sound.bpop_up();
-        msg_txt.text = msg11;
+        msg_txt.text = received;
         if (msg_shown != null) StopCoroutine (msg_shown);
         msg_shown = StartCoroutine (show_msg ());
     }
 
-    public void emoji_rcv (string msg11) {
+    public void emoji_rcv (string received) {
         Sound.bpop_up();
-        int emoji_no = int.Parse (msg11);
+        int emoji_no = int.Parse (received);
         if (emoji_no > 0 && emoji_no <= 18) {
             rcv_emoji_msg.GetComponent<Image> ().sprite = emoji[emoji_no - 1];
             if (emoji_msg_shown != null) StopCoroutine (emoji_msg_shown);

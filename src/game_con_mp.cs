@@ -23,24 +23,24 @@ public class game_con_mp : MonoBehaviour
 
         if (eventCode == 1)
         {
-            GameObject bbb = GameObject.Find(((object[])photonEvent.CustomData)[0].ToString());
-            bbb.GetComponentInChildren<Text>().text = "O";
+            GameObject chosen_btn = GameObject.Find(((object[])photonEvent.CustomData)[0].ToString());
+            chosen_btn.GetComponentInChildren<Text>().text = "O";
             Debug.Log("OnJoinedRoom1");
-            bbb.GetComponent<Button>().enabled = false;
+            chosen_btn.GetComponent<Button>().enabled = false;
         }
 
         if (eventCode == 2)
         {
             player_status.game_play_type = "pvt";
-            object[] datas = (object[])photonEvent.CustomData;
-            player_status.name1[1] = datas[0].ToString();                
+            object[] data = (object[])photonEvent.CustomData;
+            player_status.name1[1] = data[0].ToString();                
         }
 
         if (eventCode == 3)
         {
             player_status.game_play_type = "pvt";
-            object[] datas = (object[])photonEvent.CustomData;
-            player_status.name1[1] = datas[0].ToString();
+            object[] data = (object[])photonEvent.CustomData;
+            player_status.name1[1] = data[0].ToString();
             photon_Mp.wait();
         }
 

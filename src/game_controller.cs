@@ -32,35 +32,35 @@ public class game_controller : MonoBehaviour
 
         if (eventCode == 1)
         {
-            GameObject bbb = GameObject.Find(((object[])photonEvent.CustomData)[0].ToString());
-            bbb.GetComponentInChildren<Text>().text = "O";
+            GameObject chosen_btn = GameObject.Find(((object[])photonEvent.CustomData)[0].ToString());
+            chosen_btn.GetComponentInChildren<Text>().text = "O";
             Debug.Log("OnJoinedRoom1");
-            bbb.GetComponent<Button>().enabled = false;
+            chosen_btn.GetComponent<Button>().enabled = false;
         }
 
         if (eventCode == 2)
         {
-            object[] datas = (object[])photonEvent.CustomData;
-            player_status.name1[1] = datas[0].ToString();
-            free_chose_color.p1id = datas[1].ToString();
-            free_chose_color.p2id = datas[1].ToString();
-            free_chose_color.p3id = datas[1].ToString();
-            if (datas[1].ToString() == player_data.player_id)
+            object[] data = (object[])photonEvent.CustomData;
+            player_status.name1[1] = data[0].ToString();
+            free_chose_color.p1id = data[1].ToString();
+            free_chose_color.p2id = data[1].ToString();
+            free_chose_color.p3id = data[1].ToString();
+            if (data[1].ToString() == player_data.player_id)
             {
                 sameidpop.SetActive(true);               
             }
-            jplayer2.text = datas[0].ToString();
+            jplayer2.text = data[0].ToString();
         }
 
         if (eventCode == 3)
         {
-            object[] datas = (object[])photonEvent.CustomData;
-            player_status.name1[1] = datas[0].ToString();
-            free_chose_color.p1id = datas[1].ToString();
-            free_chose_color.p2id = datas[1].ToString();
-            free_chose_color.p3id = datas[1].ToString();
-            player2.text = datas[0].ToString();
-            if (datas[1].ToString() == player_data.player_id)
+            object[] data = (object[])photonEvent.CustomData;
+            player_status.name1[1] = data[0].ToString();
+            free_chose_color.p1id = data[1].ToString();
+            free_chose_color.p2id = data[1].ToString();
+            free_chose_color.p3id = data[1].ToString();
+            player2.text = data[0].ToString();
+            if (data[1].ToString() == player_data.player_id)
             {
                 sameidpop.SetActive(true);
             }

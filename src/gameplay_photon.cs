@@ -37,9 +37,9 @@ public class gameplay_photon : MonoBehaviourPunCallbacks {
 
         if (eventCode == 9) {
             Debug.Log ("9 code rcv");
-            object[] datas = (object[]) photonEvent.CustomData;
+            object[] data = (object[]) photonEvent.CustomData;
 
-            pot_Control.pvt_move (datas[0].ToString ());
+            pot_Control.pvt_move (data[0].ToString ());
 
         }
 
@@ -52,14 +52,14 @@ public class gameplay_photon : MonoBehaviourPunCallbacks {
 
         if (eventCode == 15) {
             Debug.Log ("10 code rcv");
-            object[] datas = (object[]) photonEvent.CustomData;
-            chat_P_Brd.msg_rcv(datas[0].ToString());
+            object[] data = (object[]) photonEvent.CustomData;
+            chat_P_Brd.msg_rcv(data[0].ToString());
         }
 
         if (eventCode == 16) {
             Debug.Log ("10 code rcv");
-            object[] datas = (object[]) photonEvent.CustomData;
-            chat_P_Brd.emoji_rcv(datas[0].ToString());
+            object[] data = (object[]) photonEvent.CustomData;
+            chat_P_Brd.emoji_rcv(data[0].ToString());
         }
 
     }

@@ -19,8 +19,8 @@ public class hand_animatio : MonoBehaviour
     }
 
 
-	public void animation_on(int a){
-		if(a==1){
+	public void animation_on(int seat){
+		if(seat==1){
 			hand_blue.SetActive(false);
         	hand_green.SetActive(false);
         	hand_red.SetActive(true);
@@ -28,7 +28,7 @@ public class hand_animatio : MonoBehaviour
 			hand_red.GetComponent<Animation>().Play();
 		}
 
-		if(a==2){
+		if(seat==2){
 			hand_blue.SetActive(false);
         	hand_green.SetActive(true);
         	hand_red.SetActive(false);
@@ -37,7 +37,7 @@ public class hand_animatio : MonoBehaviour
 		}
 
 
-		if(a==3){
+		if(seat==3){
 			hand_blue.SetActive(false);
         	hand_green.SetActive(false);
         	hand_red.SetActive(false);
@@ -46,7 +46,7 @@ public class hand_animatio : MonoBehaviour
 		}
 
 
-		if(a==4){
+		if(seat==4){
 			hand_blue.SetActive(true);
         	hand_green.SetActive(false);
         	hand_red.SetActive(false);
@@ -57,9 +57,9 @@ public class hand_animatio : MonoBehaviour
 
 	}
 
-	public void animation_off(int a){
+	public void animation_off(int seat){
 	
-		if(a==1){
+		if(seat==1){
 			hand_blue.SetActive(false);
         	hand_green.SetActive(false);
         	hand_red.SetActive(false);
@@ -67,7 +67,7 @@ public class hand_animatio : MonoBehaviour
 			hand_red.GetComponent<Animation>().Stop();
 		}
 
-		if(a==2){
+		if(seat==2){
 			hand_blue.SetActive(false);
         	hand_green.SetActive(false);
         	hand_red.SetActive(false);
@@ -76,7 +76,7 @@ public class hand_animatio : MonoBehaviour
 		}
 
 
-		if(a==3){
+		if(seat==3){
 			hand_blue.SetActive(false);
         	hand_green.SetActive(false);
         	hand_red.SetActive(false);
@@ -85,7 +85,7 @@ public class hand_animatio : MonoBehaviour
 		}
 
 
-		if(a==4){
+		if(seat==4){
 			hand_blue.SetActive(false);
         	hand_green.SetActive(false);
         	hand_red.SetActive(false);

@@ -27,13 +27,13 @@ public class min_time_loose : MonoBehaviour
     {
         if (hasFocus)
         {
-            var now = Convert.ToDateTime(PlayerPrefs.GetString("min_time", DateTime.Now.ToString()));
-            var y = DateTime.Now;
+            var left_at = Convert.ToDateTime(PlayerPrefs.GetString("min_time", DateTime.Now.ToString()));
+            var now = DateTime.Now;
 
-            long num5 = y.Ticks / TimeSpan.TicksPerSecond;
-            long seconds = now.Ticks / TimeSpan.TicksPerSecond;
+            long now_seconds = now.Ticks / TimeSpan.TicksPerSecond;
+            long left_seconds = left_at.Ticks / TimeSpan.TicksPerSecond;
 
-            if (num5 - seconds > 1000)
+            if (now_seconds - left_seconds > 1000)
             {
 
                 byte evCode = 10;

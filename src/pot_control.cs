@@ -139,17 +139,17 @@ public class pot_control : MonoBehaviour
     {
         while (pvt_run == 0 && pvt_list.Count > 0)
         {
-            string a = pvt_list[0];
+            string entry = pvt_list[0];
             pvt_list.RemoveAt(0);
-            if (a.Length == 1)
+            if (entry.Length == 1)
             {
-                parent_pot.nmber_of_step = int.Parse(a);
-                dice.dice_show(2, int.Parse(a));
+                parent_pot.nmber_of_step = int.Parse(entry);
+                dice.dice_show(2, int.Parse(entry));
             }
             else
             {
                 pvt_run = 1;
-                pot_final = a;
+                pot_final = entry;
                 GameObject.Find("g1").GetComponent<green_pot>().move_bot();
             }
         }

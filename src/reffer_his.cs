@@ -68,16 +68,16 @@ public class reffer_his : MonoBehaviour {
 
 			} else {
 				list = 1;
-				var a = subStrings[1];
+				var own_status = subStrings[1];
 				GameObject yes = prefabButton.transform.GetChild (2).gameObject;
 			
 				GameObject last = prefabButton.transform.GetChild (3).gameObject;
 				yes.GetComponent<Text> ().text = "5";
-				if (a == "0") {
+				if (own_status == "0") {
 					last.GetComponent<Text> ().text = "Pending";
 
 				}
-				if (a == "1") {
+				if (own_status == "1") {
 
 					last.GetComponent<Text> ().text = "Successful";
 

@@ -85,9 +85,9 @@ public class time : MonoBehaviour
 
 
 
-    public void pot_act_call(int a){
+    public void pot_act_call(int seat){
     	
-    	act_pot=a;
+    	act_pot=seat;
     }
 
     public void pot_dact_call(){
@@ -193,8 +193,8 @@ string ret;
 		{
 			ret= www.downloadHandler.text;
 			Debug.Log(ret);
-			string[] bal = ret.Split(new char[]{':'});
-			if(bal[1]=="0"){
+			string[] data = ret.Split(new char[]{':'});
+			if(data[1]=="0"){
 				loading.SetActive(false);
 				pop.SetActive(true);
 				pop_text.text="Failed Try Again Later";
