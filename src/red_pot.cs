@@ -204,8 +204,7 @@ public class red_pot : parent_pot
                         hr++;
                         home.Play();
                     }
-                    // chance is raised each time a token reaches home, presumably to give another
-                    // turn.
+                    // chance is raised each time a token reaches home, which gives another turn.
                     chance++;
                 }
                 yield return new WaitForSeconds(0.35f);
@@ -257,8 +256,8 @@ public class red_pot : parent_pot
             r4 = ct_pos;
         }
 
-        // safe is set elsewhere, presumably by pot_bit on a safe square. It adds a bonus of 5 and
-        // is reset so it counts only once.
+        // safe is set by pot_bit on a safe square. It adds a bonus of 5 and is reset so it counts
+        // only once.
         if (safe == 1)
         {
             Sound.bsix();
@@ -300,8 +299,7 @@ public class red_pot : parent_pot
             {
                 same_Postition_Size.own_position_update(p_pos,1);
             }
-            // special_dice is added here and not reset in this method. It is assumed that
-            // clear_steps or other code resets it.
+            // special_dice is added here and not reset in this method; clear_steps resets it.
             pr = pr + special_dice + nmber_of_step;
             score.text = pr.ToString();
             move_back.cut = 0;

@@ -138,7 +138,6 @@ public class yellow_pot : parent_pot
                 Ay4.SetTrigger("y4_move");
             }
 
-            //1
             if (i <= 12)
             {
                 // The loop ends when the token stands on the target square; MoveTowards moves at
@@ -157,7 +156,6 @@ public class yellow_pot : parent_pot
                 gameObject.GetComponent<Canvas>().sortingOrder =
                     path_controller1.common_path[ct_pos].GetComponent<Canvas>().sortingOrder;
             }
-            //2
             else if (i >= 13 && i <= 50)
             {
                 // i - 13 wraps yellow's track past the end of the common path, so i = 13 lands on
@@ -176,7 +174,6 @@ public class yellow_pot : parent_pot
             }
             else
             {
-                //3
                 if (i <= 55)
                 {
                     while (transform.position !=
@@ -191,7 +188,6 @@ public class yellow_pot : parent_pot
                 }
                 else
                 {
-                    //4
                     Sound.bhome();
                     if (gameObject.name == "y1")
                     {
@@ -250,7 +246,6 @@ public class yellow_pot : parent_pot
             }
         }
 
-        //5
         if (ct_pos <= 51)
         {
             gameObject.GetComponent<Canvas>().sortingOrder =
@@ -427,7 +422,6 @@ public class yellow_pot : parent_pot
                     Ay4.SetTrigger("y4_move");
                 }
 
-                //1
                 if (i <= 12)
                 {
                     while (pot.transform.position !=
@@ -443,7 +437,6 @@ public class yellow_pot : parent_pot
                     pot.gameObject.GetComponent<Canvas>().sortingOrder =
                         path_controller1.common_path[ct_pos].GetComponent<Canvas>().sortingOrder;
                 }
-                //2
                 else if (i >= 13 && i <= 50)
                 {
                     while (pot.transform.position !=
@@ -459,7 +452,6 @@ public class yellow_pot : parent_pot
                     pot.gameObject.GetComponent<Canvas>().sortingOrder =
                         path_controller1.common_path[ct_pos].GetComponent<Canvas>().sortingOrder;
                 }
-                //3
                 else
                 {
                     if (i <= 55)
@@ -476,7 +468,6 @@ public class yellow_pot : parent_pot
                     }
                     else
                     {
-                        //4
                         Sound.bhome();
                         if (pot.name == "y1")
                         {
@@ -542,7 +533,6 @@ public class yellow_pot : parent_pot
                 }
             }
 
-            //5
             if (ct_pos <= 51)
             {
                 pot.gameObject.GetComponent<Canvas>().sortingOrder =
