@@ -98,7 +98,7 @@ public class dice : MonoBehaviour
     // Tokens of the seats not in play are inactive, so Find does not see them.
     public void clear_pot()
     {
-        for (int k = 0; k < 16; k++)
+        for (int k = 0; k < parent_pot.pot_name.Length; k++)
         {
             GameObject pot = GameObject.Find(parent_pot.pot_name[k]);
             if (pot != null)

@@ -48,7 +48,7 @@ public class pot_control : MonoBehaviour
         {
             return false;
         }
-        for (int k = 0; k < 16; k++)
+        for (int k = 0; k < parent_pot.pot_name.Length; k++)
         {
             if (k / 4 + 1 != seat && pos[k] == square)
             {

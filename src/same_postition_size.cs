@@ -41,7 +41,7 @@ public class same_postition_size : MonoBehaviour
     {
         int[] pos = parent_pot.all_pos();
         int count = 0;
-        for (int k = 0; k < 16; k++)
+        for (int k = 0; k < parent_pot.pot_name.Length; k++)
         {
             if (pos[k] == square && (seat == 0 || k / 4 + 1 == seat))
             {
@@ -49,7 +49,7 @@ public class same_postition_size : MonoBehaviour
             }
         }
         int j = 0;
-        for (int k = 0; k < 16; k++)
+        for (int k = 0; k < parent_pot.pot_name.Length; k++)
         {
             if (pos[k] == square && (seat == 0 || k / 4 + 1 == seat))
             {
