@@ -136,169 +136,169 @@ public class board_controll : MonoBehaviour
 
             for (int t = 1; t <= 4; t++)
             {
-                GameObject at=null;
+                GameObject avatar=null;
                 if (t == 1)
                 {
-                    at = ad1;
+                    avatar = ad1;
                 }
                 if (t == 2)
                 {
-                    at = ad2;
+                    avatar = ad2;
                 }
                 if (t == 3)
                 {
-                    at = ad3;
+                    avatar = ad3;
                 }
                 if (t == 4)
                 {
-                    at = ad4;
+                    avatar = ad4;
                 }
 
-                int rem = UnityEngine.Random.Range(1, 16);
+                int sprite_no = UnityEngine.Random.Range(1, 16);
                 
-                if (rem == 1)
+                if (sprite_no == 1)
                 {
-                    at.GetComponent<Image>().sprite = a1;
+                    avatar.GetComponent<Image>().sprite = a1;
                 }
-                if (rem == 2)
+                if (sprite_no == 2)
                 {
-                    at.GetComponent<Image>().sprite = a2;
+                    avatar.GetComponent<Image>().sprite = a2;
                 }
-                if (rem == 3)
+                if (sprite_no == 3)
                 {
-                    at.GetComponent<Image>().sprite = a3;
+                    avatar.GetComponent<Image>().sprite = a3;
                 }
-                if (rem == 4)
+                if (sprite_no == 4)
                 {
-                    at.GetComponent<Image>().sprite = a4;
+                    avatar.GetComponent<Image>().sprite = a4;
                 }
-                if (rem == 5)
+                if (sprite_no == 5)
                 {
-                    at.GetComponent<Image>().sprite = a5;
+                    avatar.GetComponent<Image>().sprite = a5;
                 }
-                if (rem == 6)
+                if (sprite_no == 6)
                 {
-                    at.GetComponent<Image>().sprite = a6;
+                    avatar.GetComponent<Image>().sprite = a6;
                 }
-                if (rem == 7)
+                if (sprite_no == 7)
                 {
-                    at.GetComponent<Image>().sprite = a7;
+                    avatar.GetComponent<Image>().sprite = a7;
                 }
-                if (rem == 8)
+                if (sprite_no == 8)
                 {
-                    at.GetComponent<Image>().sprite = a8;
+                    avatar.GetComponent<Image>().sprite = a8;
                 }
-                if (rem == 9)
+                if (sprite_no == 9)
                 {
-                    at.GetComponent<Image>().sprite = a9;
+                    avatar.GetComponent<Image>().sprite = a9;
                 }
-                if (rem == 10)
+                if (sprite_no == 10)
                 {
-                    at.GetComponent<Image>().sprite = a10;
+                    avatar.GetComponent<Image>().sprite = a10;
                 }
-                if (rem == 11)
+                if (sprite_no == 11)
                 {
-                    at.GetComponent<Image>().sprite = a11;
+                    avatar.GetComponent<Image>().sprite = a11;
                 }
-                if (rem == 12)
+                if (sprite_no == 12)
                 {
-                    at.GetComponent<Image>().sprite = a12;
+                    avatar.GetComponent<Image>().sprite = a12;
                 }
-                if (rem == 13)
+                if (sprite_no == 13)
                 {
-                    at.GetComponent<Image>().sprite = a13;
+                    avatar.GetComponent<Image>().sprite = a13;
                 }
-                if (rem == 14)
+                if (sprite_no == 14)
                 {
-                    at.GetComponent<Image>().sprite = a14;
+                    avatar.GetComponent<Image>().sprite = a14;
                 }
-                if (rem == 15)
+                if (sprite_no == 15)
                 {
-                    at.GetComponent<Image>().sprite = a15;
+                    avatar.GetComponent<Image>().sprite = a15;
                 }
             }
         }
         for (int t = 1; t <= 4; t++)
         {
-            GameObject at = null;
+            GameObject avatar = null;
             if (t == 1)
             {
-                at = ad1;
+                avatar = ad1;
             }
             if (t == 2)
             {
-                at = ad2;
+                avatar = ad2;
             }
             if (t == 3)
             {
-                at = ad3;
+                avatar = ad3;
             }
             if (t == 4)
             {
-                at = ad4;
+                avatar = ad4;
             }
 
-            int rem = UnityEngine.Random.Range(1, 16);
+            int sprite_no = UnityEngine.Random.Range(1, 16);
 
-            if (rem == 1)
+            if (sprite_no == 1)
             {
-                at.GetComponent<Image>().sprite = a1;
+                avatar.GetComponent<Image>().sprite = a1;
             }
-            if (rem == 2)
+            if (sprite_no == 2)
             {
-                at.GetComponent<Image>().sprite = a2;
+                avatar.GetComponent<Image>().sprite = a2;
             }
-            if (rem == 3)
+            if (sprite_no == 3)
             {
-                at.GetComponent<Image>().sprite = a3;
+                avatar.GetComponent<Image>().sprite = a3;
             }
-            if (rem == 4)
+            if (sprite_no == 4)
             {
-                at.GetComponent<Image>().sprite = a4;
+                avatar.GetComponent<Image>().sprite = a4;
             }
-            if (rem == 5)
+            if (sprite_no == 5)
             {
-                at.GetComponent<Image>().sprite = a5;
+                avatar.GetComponent<Image>().sprite = a5;
             }
-            if (rem == 6)
+            if (sprite_no == 6)
             {
-                at.GetComponent<Image>().sprite = a6;
+                avatar.GetComponent<Image>().sprite = a6;
             }
-            if (rem == 7)
+            if (sprite_no == 7)
             {
-                at.GetComponent<Image>().sprite = a7;
+                avatar.GetComponent<Image>().sprite = a7;
             }
-            if (rem == 8)
+            if (sprite_no == 8)
             {
-                at.GetComponent<Image>().sprite = a8;
+                avatar.GetComponent<Image>().sprite = a8;
             }
-            if (rem == 9)
+            if (sprite_no == 9)
             {
-                at.GetComponent<Image>().sprite = a9;
+                avatar.GetComponent<Image>().sprite = a9;
             }
-            if (rem == 10)
+            if (sprite_no == 10)
             {
-                at.GetComponent<Image>().sprite = a10;
+                avatar.GetComponent<Image>().sprite = a10;
             }
-            if (rem == 11)
+            if (sprite_no == 11)
             {
-                at.GetComponent<Image>().sprite = a11;
+                avatar.GetComponent<Image>().sprite = a11;
             }
-            if (rem == 12)
+            if (sprite_no == 12)
             {
-                at.GetComponent<Image>().sprite = a12;
+                avatar.GetComponent<Image>().sprite = a12;
             }
-            if (rem == 13)
+            if (sprite_no == 13)
             {
-                at.GetComponent<Image>().sprite = a13;
+                avatar.GetComponent<Image>().sprite = a13;
             }
-            if (rem == 14)
+            if (sprite_no == 14)
             {
-                at.GetComponent<Image>().sprite = a14;
+                avatar.GetComponent<Image>().sprite = a14;
             }
-            if (rem == 15)
+            if (sprite_no == 15)
             {
-                at.GetComponent<Image>().sprite = a15;
+                avatar.GetComponent<Image>().sprite = a15;
             }
         }
         if (player_status.num_of_player == 2 && player_status.pvt_st == 0)

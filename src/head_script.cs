@@ -13,8 +13,8 @@ public class head_script : MonoBehaviour
         win_coin.text = player_data.player_special_coin.ToString();
         coin.text = (player_data.player_bonus_coin + player_data.player_coupon_coin).ToString();
         name.text = player_data.player_name;
-        int a = PlayerPrefs.GetInt("avatar", 0);
-        avatar_img.sprite = avatar[a];
+        int avatar_no = PlayerPrefs.GetInt("avatar", 0);
+        avatar_img.sprite = avatar[avatar_no];
 
 
     }

@@ -19,91 +19,91 @@ public class prize_script : MonoBehaviour
 
     void Start()
     {
-        int a, b;
+        int special, bonus;
         // int.Parse throws if either saved string is missing or not numeric, which stops the rest
         // of Start.
-        a = int.Parse(PlayerPrefs.GetString("player_special_coin"));
-        b = int.Parse(PlayerPrefs.GetString("player_bonus_coin"));
-        coin.text = a.ToString();
-        bonus_coin.text = b.ToString();
+        special = int.Parse(PlayerPrefs.GetString("player_special_coin"));
+        bonus = int.Parse(PlayerPrefs.GetString("player_bonus_coin"));
+        coin.text = special.ToString();
+        bonus_coin.text = bonus.ToString();
         name_p.text = PlayerPrefs.GetString("player_name");
         // Photon is disconnected on entering this screen, so any room session ends here.
         PhotonNetwork.Disconnect();
         // The saved avatar is 0-based and defaults to 0; after +1 it picks a1..a15, and a value
         // outside 1..15 leaves the sprite unchanged.
-        int k = PlayerPrefs.GetInt("avatar", 0);
-        k = k + 1;
-        if (k == 1)
+        int avatar_no = PlayerPrefs.GetInt("avatar", 0);
+        avatar_no = avatar_no + 1;
+        if (avatar_no == 1)
         {
             ad_st.GetComponent<Image>().sprite = a1;
         }
 
-        if (k == 2)
+        if (avatar_no == 2)
         {
             ad_st.GetComponent<Image>().sprite = a2;
         }
 
-        if (k == 3)
+        if (avatar_no == 3)
         {
             ad_st.GetComponent<Image>().sprite = a3;
         }
 
-        if (k == 4)
+        if (avatar_no == 4)
         {
             ad_st.GetComponent<Image>().sprite = a4;
         }
 
-        if (k == 5)
+        if (avatar_no == 5)
         {
             ad_st.GetComponent<Image>().sprite = a5;
         }
 
-        if (k == 6)
+        if (avatar_no == 6)
         {
             ad_st.GetComponent<Image>().sprite = a6;
         }
 
-        if (k == 7)
+        if (avatar_no == 7)
         {
             ad_st.GetComponent<Image>().sprite = a7;
         }
 
-        if (k == 8)
+        if (avatar_no == 8)
         {
             ad_st.GetComponent<Image>().sprite = a8;
         }
 
-        if (k == 9)
+        if (avatar_no == 9)
         {
             ad_st.GetComponent<Image>().sprite = a9;
         }
 
-        if (k == 10)
+        if (avatar_no == 10)
         {
             ad_st.GetComponent<Image>().sprite = a10;
         }
         
-        if (k == 11)
+        if (avatar_no == 11)
         {
             ad_st.GetComponent<Image>().sprite = a11;
         }
         
-        if (k == 12)
+        if (avatar_no == 12)
         {
             ad_st.GetComponent<Image>().sprite = a12;
         }
         
-        if (k == 13)
+        if (avatar_no == 13)
         {
             ad_st.GetComponent<Image>().sprite = a13;
         }
         
-        if (k == 14)
+        if (avatar_no == 14)
         {
             ad_st.GetComponent<Image>().sprite = a14;
         }
         
-        if (k == 15)
+        if (avatar_no == 15)
         {
             ad_st.GetComponent<Image>().sprite = a15;
         }
